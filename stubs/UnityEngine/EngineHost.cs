@@ -346,6 +346,8 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>( ReferenceEqualityComparer.Instance );
 			GameObject copy = CopyTree( src, null, map );
 			copy.name = src.name + "(Clone)";
+			foreach( KeyValuePair<Object, Object> p in map )
+				if( p.Key is Component ) CopyFields( p.Key, p.Value, map );
 			if( position.HasValue ) copy.mTransform.mLocalPosition = position.Value;
 			if( rotation.HasValue ) copy.mTransform.mLocalRotation = rotation.Value;
 			if( !position.HasValue && src.mTransform.mParent != null )
@@ -353,8 +355,6 @@ namespace UnityEngine
 				copy.mTransform.mLocalPosition = src.mTransform.position;
 				copy.mTransform.mLocalRotation = src.mTransform.rotation;
 			}
-			foreach( KeyValuePair<Object, Object> p in map )
-				if( p.Key is Component ) CopyFields( p.Key, p.Value, map );
 			List<GameObject> all = new List<GameObject>();
 			Walk( copy, all );
 			if( copy.mLive ) WakeAll( all );

@@ -89,7 +89,16 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> sContacts = new HashSet<(Collider, Collider)>();
 
-		internal static void Reset() { sContacts.Clear(); }
+		static HashSet<(int, int)> sIgnoredLayers = new HashSet<(int, int)>();
+
+		internal static void Reset() { sContacts.Clear(); sIgnoredLayers.Clear(); }
+
+		/// <summary>The project's layer collision matrix, which the host sets up.</summary>
+		public static void IgnoreLayerCollision( int layer1, int layer2, bool ignore = true )
+		{
+			if( ignore ) { sIgnoredLayers.Add( ( layer1, layer2 ) ); sIgnoredLayers.Add( ( layer2, layer1 ) ); }
+			else { sIgnoredLayers.Remove( ( layer1, layer2 ) ); sIgnoredLayers.Remove( ( layer2, layer1 ) ); }
+		}
 
 		static List<Collider> Colliders()
 		{
@@ -156,7 +165,7 @@ namespace UnityEngine
 					Collider a = cols[i], b = cols[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if( !( a.isTrigger || b.isTrigger ) || ( ra == null && rb == null ) || ra == rb ) continue;
-					if( !a.bounds.Intersects( b.bounds ) ) continue;
+					if( sIgnoredLayers.Contains( ( a.gameObject.layer, b.gameObject.layer ) ) || !a.bounds.Intersects( b.bounds ) ) continue;
 					now.Add( ( a, b ) );
 					if( sContacts.Contains( ( a, b ) ) ) continue;
 					EngineHost.SendTrigger( a.gameObject, b );
