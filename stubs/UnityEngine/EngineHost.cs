@@ -43,6 +43,12 @@ namespace UnityEngine
 		/// <summary>An empty world: no objects, no resources, time and input at rest, save data read again.</summary>
 		public static void Reset()
 		{
+			// the old world ends as the engine ends a program: OnDisable, then OnDestroy
+			foreach( GameObject g in sLive.ToArray() )
+				if( !g.mDestroyed && g.activeInHierarchy )
+					foreach( Component c in g.mComponents.ToArray() ) if( c is Behaviour ) Disable( (Behaviour)c );
+			foreach( GameObject g in sLive.ToArray() )
+				foreach( Component c in g.mComponents.ToArray() ) if( c.mAwoken && !c.mDestroyed ) Call( c, "OnDestroy" );
 			foreach( GameObject g in sLive ) MarkDestroyed( g );
 			sLive.Clear(); sDestroyQueue.Clear(); sResources.Clear(); sCoroutines.Clear();
 			Lines.Clear(); Errors.Clear();
