@@ -399,7 +399,7 @@ namespace UnityEngine
 					// engine bookkeeping stays with each object; a Behaviour's enabled flag and a Transform's local values are copied
 					if( t == typeof( Component ) || t == typeof( Behaviour ) && f.Name != "mEnabled" ) continue;
 					if( t == typeof( Transform ) && ( f.Name == "mParent" || f.Name == "mChildren" ) ) continue;
-					if( !engine && ( f.IsInitOnly || f.IsNotSerialized || !( f.IsPublic || f.IsDefined( typeof( SerializeField ), true ) ) ) ) continue;
+					if( !engine && ( f.IsInitOnly || ( f.Attributes & FieldAttributes.NotSerialized ) != 0 || !( f.IsPublic || f.IsDefined( typeof( SerializeField ), true ) ) ) ) continue;
 					f.SetValue( to, CloneValue( f.GetValue( from ), map ) );
 				}
 			}
@@ -433,7 +433,7 @@ namespace UnityEngine
 				if( d.Target is Object && map.TryGetValue( (Object)d.Target, out target ) ) return Delegate.CreateDelegate( d.GetType(), target, d.Method );
 				return v;
 			}
-			if( v.GetType().IsSerializable && !( v.GetType().Namespace ?? "" ).StartsWith( "System" ) )
+			if( ( v.GetType().Attributes & TypeAttributes.Serializable ) != 0 && !( v.GetType().Namespace ?? "" ).StartsWith( "System" ) )
 			{
 				object n = Activator.CreateInstance( v.GetType(), true );
 				CopyFields( v, n, map );
