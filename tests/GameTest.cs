@@ -35,6 +35,19 @@ public abstract class GameTest : IDisposable
 		return PlayerCommands.Find( _name ) != null;
 	}
 
+	protected static string Sprite( string _name )
+	{
+		return PlayerCommands.Find( _name ).GetComponent<tk2dSprite>().GetTextureName();
+	}
+
+	/// <summary>The string of a text mesh or UI text on or under that object.</summary>
+	protected static string Text( string _name )
+	{
+		GameObject obj = PlayerCommands.Find( _name );
+		TextMesh mesh = obj.GetComponentInChildren<TextMesh>();
+		return mesh != null ? mesh.text : obj.GetComponentInChildren<UnityEngine.UI.Text>().text;
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Output = null;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class ShopTests : ScreenTest
+public class ShopTests : GameTest
 {
 	void OpenShop()
 	{

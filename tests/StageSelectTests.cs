@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class StageSelectTests : ScreenTest
+public class StageSelectTests : GameTest
 {
 	void OpenStageSelect()
 	{

@@ -1,23 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>What the screen shows: a sprite's name, a text's string.</summary>
-public abstract class ScreenTest : GameTest
-{
-	protected static string Sprite( string _name )
-	{
-		return PlayerCommands.Find( _name ).GetComponent<tk2dSprite>().GetTextureName();
-	}
-
-	protected static string Text( string _name )
-	{
-		GameObject obj = PlayerCommands.Find( _name );
-		TextMesh mesh = obj.GetComponentInChildren<TextMesh>();
-		return mesh != null ? mesh.text : obj.GetComponentInChildren<UnityEngine.UI.Text>().text;
-	}
-}
-
-public class TitleTests : ScreenTest
+public class TitleTests : GameTest
 {
 	// job 2: the sound button flips and saves both flags, its sprite and the title music
 	[Fact]

@@ -301,13 +301,6 @@ namespace UnityEngine
 			return r.mHandle;
 		}
 
-		internal static void StopCoroutines( MonoBehaviour owner, Coroutine handle )
-		{
-			foreach( CoRun r in sCoroutines )
-				if( r.mOwner == owner && ( handle == null || r.mHandle == handle ) ) r.mHandle.mDone = true;
-			sCoroutines.RemoveAll( r => r.mHandle.mDone );
-		}
-
 		static void Advance( CoRun r )
 		{
 			r.mFrame = Time.frameCount;

@@ -9,11 +9,8 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2( float x, float y ) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2( 0, 0 ); } }
-		public static Vector2 one { get { return new Vector2( 1, 1 ); } }
 		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y ); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public static float Distance( Vector2 a, Vector2 b ) { return ( a - b ).magnitude; }
 		public static Vector2 operator +( Vector2 a, Vector2 b ) { return new Vector2( a.x + b.x, a.y + b.y ); }
 		public static Vector2 operator -( Vector2 a, Vector2 b ) { return new Vector2( a.x - b.x, a.y - b.y ); }
 		public static Vector2 operator -( Vector2 a ) { return new Vector2( -a.x, -a.y ); }
@@ -36,10 +33,6 @@ namespace UnityEngine
 		public Vector3( float x, float y ) { this.x = x; this.y = y; this.z = 0; }
 		public static Vector3 zero { get { return new Vector3( 0, 0, 0 ); } }
 		public static Vector3 one { get { return new Vector3( 1, 1, 1 ); } }
-		public static Vector3 up { get { return new Vector3( 0, 1, 0 ); } }
-		public static Vector3 down { get { return new Vector3( 0, -1, 0 ); } }
-		public static Vector3 right { get { return new Vector3( 1, 0, 0 ); } }
-		public static Vector3 left { get { return new Vector3( -1, 0, 0 ); } }
 		public static Vector3 forward { get { return new Vector3( 0, 0, 1 ); } }
 		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y + z * z ); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -47,10 +40,7 @@ namespace UnityEngine
 		public void Normalize() { this = Normalize( this ); }
 		public static Vector3 Normalize( Vector3 v ) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance( Vector3 a, Vector3 b ) { return ( a - b ).magnitude; }
-		public static float Dot( Vector3 a, Vector3 b ) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross( Vector3 a, Vector3 b ) { return new Vector3( a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x ); }
 		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
-		public static Vector3 Lerp( Vector3 a, Vector3 b, float t ) { t = Mathf.Clamp01( t ); return a + ( b - a ) * t; }
 		public static Vector3 operator +( Vector3 a, Vector3 b ) { return new Vector3( a.x + b.x, a.y + b.y, a.z + b.z ); }
 		public static Vector3 operator -( Vector3 a, Vector3 b ) { return new Vector3( a.x - b.x, a.y - b.y, a.z - b.z ); }
 		public static Vector3 operator -( Vector3 a ) { return new Vector3( -a.x, -a.y, -a.z ); }
@@ -117,8 +107,6 @@ namespace UnityEngine
 		public Color( float r, float g, float b ) : this( r, g, b, 1f ) { }
 		public static Color white { get { return new Color( 1, 1, 1, 1 ); } }
 		public static Color black { get { return new Color( 0, 0, 0, 1 ); } }
-		public static Color clear { get { return new Color( 0, 0, 0, 0 ); } }
-		public static Color red { get { return new Color( 1, 0, 0, 1 ); } }
 		public static Color Lerp( Color a, Color b, float t )
 		{
 			t = Mathf.Clamp01( t );
@@ -156,7 +144,6 @@ namespace UnityEngine
 	public static partial class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs( float f ) { return Math.Abs( f ); }
 		public static int Abs( int i ) { return Math.Abs( i ); }
@@ -164,7 +151,6 @@ namespace UnityEngine
 		public static float Cos( float f ) { return (float)Math.Cos( f ); }
 		public static float Atan( float f ) { return (float)Math.Atan( f ); }
 		public static float Atan2( float y, float x ) { return (float)Math.Atan2( y, x ); }
-		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
 		public static float Min( float a, float b ) { return a < b ? a : b; }
 		public static float Max( float a, float b ) { return a > b ? a : b; }
 		public static int Min( int a, int b ) { return a < b ? a : b; }
@@ -182,8 +168,6 @@ namespace UnityEngine
 		}
 		public static int FloorToInt( float f ) { return (int)Math.Floor( f ); }
 		public static int RoundToInt( float f ) { return (int)Math.Round( f, MidpointRounding.ToEven ); }
-		public static int CeilToInt( float f ) { return (int)Math.Ceiling( f ); }
-		public static float Pow( float f, float p ) { return (float)Math.Pow( f, p ); }
 	}
 
 	public static partial class Random
@@ -194,6 +178,5 @@ namespace UnityEngine
 		public static int Range( int min, int max ) { return max <= min ? min : sRandom.Next( min, max ); }
 		/// <summary>Floats: both ends inclusive.</summary>
 		public static float Range( float min, float max ) { return min + (float)sRandom.NextDouble() * ( max - min ); }
-		public static float value { get { return (float)sRandom.NextDouble(); } }
 	}
 }

@@ -184,14 +184,11 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
 	}
 
 	public partial class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine( IEnumerator routine ) { return EngineHost.StartCoroutine( this, routine ); }
-		public void StopCoroutine( Coroutine routine ) { EngineHost.StopCoroutines( this, routine ); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines( this, null ); }
 		public static void print( object message ) { Debug.Log( message ); }
 	}
 

@@ -49,17 +49,13 @@ namespace UnityEngine
 		static List<KeyCode> sKeys = new List<KeyCode>();
 		static Touch[] sTouches = new Touch[0];
 
-		public static bool multiTouchEnabled = true;
 		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
-		public static int touchCount { get { return sTouches.Length; } }
-		public static Touch GetTouch( int index ) { return sTouches[index]; }
 		public static bool GetKeyDown( KeyCode key ) { return sKeys.Contains( key ); }
 
 		// Finger 0 doubles as the mouse's left button.
 		public static Vector3 mousePosition { get { Finger f = Get( 0, false ); return f == null ? Vector3.zero : (Vector3)f.mPos; } }
 		public static bool GetMouseButtonDown( int button ) { return button == 0 && Phase( 0 ) == TouchPhase.Began; }
 		public static bool GetMouseButtonUp( int button ) { return button == 0 && Phase( 0 ) == TouchPhase.Ended; }
-		public static bool GetMouseButton( int button ) { TouchPhase? p = button == 0 ? Phase( 0 ) : null; return p.HasValue && p != TouchPhase.Ended; }
 
 		static TouchPhase? Phase( int id )
 		{
@@ -114,7 +110,6 @@ namespace UnityEngine
 	{
 		public static void Log( object message ) { EngineHost.Print( message == null ? "Null" : message.ToString() ); }
 		public static void LogError( object message ) { EngineHost.Print( "[Error] " + message ); }
-		public static void LogWarning( object message ) { EngineHost.Print( "[Warning] " + message ); }
 	}
 
 	/// <summary>Kept in memory; Save writes them to playerprefs.json under the data path, read back at start.</summary>
@@ -123,7 +118,6 @@ namespace UnityEngine
 		class Store
 		{
 			public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
 		}
 		static Store sStore = new Store();
@@ -140,12 +134,8 @@ namespace UnityEngine
 		}
 		public static void SetInt( string key, int value ) { sStore.Ints[key] = value; }
 		public static int GetInt( string key, int defaultValue = 0 ) { int v; return sStore.Ints.TryGetValue( key, out v ) ? v : defaultValue; }
-		public static void SetFloat( string key, float value ) { sStore.Floats[key] = value; }
-		public static float GetFloat( string key, float defaultValue = 0f ) { float v; return sStore.Floats.TryGetValue( key, out v ) ? v : defaultValue; }
 		public static void SetString( string key, string value ) { sStore.Strings[key] = value; }
 		public static string GetString( string key, string defaultValue = "" ) { string v; return sStore.Strings.TryGetValue( key, out v ) ? v : defaultValue; }
-		public static bool HasKey( string key ) { return sStore.Ints.ContainsKey( key ) || sStore.Floats.ContainsKey( key ) || sStore.Strings.ContainsKey( key ); }
-		public static void DeleteAll() { sStore = new Store(); }
 	}
 
 	public enum SystemLanguage { Japanese, English }
@@ -154,7 +144,6 @@ namespace UnityEngine
 	{
 		public static SystemLanguage systemLanguage { get { return EngineHost.Language; } }
 		public static string persistentDataPath { get { return EngineHost.DataPath; } }
-		public static bool isEditor { get { return false; } }
 		public static void OpenURL( string url ) { EngineHost.Print( "[OpenURL] " + url ); }
 		public static void Quit() { EngineHost.Print( "[Application] Quit" ); EngineHost.Quit(); }
 	}

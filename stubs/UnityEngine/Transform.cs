@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public partial class Transform : Component, IEnumerable
 	{
 		internal Vector3 mLocalPosition;
@@ -16,9 +14,7 @@ namespace UnityEngine
 		internal List<Transform> mChildren = new List<Transform>();
 
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
-		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler( value ); } }
 
 		public Vector3 position
 		{
@@ -37,9 +33,6 @@ namespace UnityEngine
 		}
 
 		public Transform parent { get { return mParent; } set { SetParent( value, true ); } }
-		public Transform root { get { return mParent == null ? this : mParent.root; } }
-		public int childCount { get { return mChildren.Count; } }
-		public Transform GetChild( int index ) { return mChildren[index]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 		public Transform Find( string n )
 		{
@@ -74,18 +67,10 @@ namespace UnityEngine
 			return new Vector3( s.x != 0 ? l.x / s.x : 0, s.y != 0 ? l.y / s.y : 0, s.z != 0 ? l.z / s.z : 0 );
 		}
 
-		public void Translate( Vector3 v ) { Translate( v, Space.Self ); }
-		public void Translate( Vector3 v, Space relativeTo ) { position += relativeTo == Space.Self ? rotation * v : v; }
-		public void Translate( float x, float y, float z ) { Translate( new Vector3( x, y, z ), Space.Self ); }
-		public void Translate( float x, float y, float z, Space relativeTo ) { Translate( new Vector3( x, y, z ), relativeTo ); }
-
-		public void Rotate( Vector3 euler ) { Rotate( euler, Space.Self ); }
-		public void Rotate( Vector3 euler, Space relativeTo )
-		{
-			if( relativeTo == Space.Self ) mLocalRotation = mLocalRotation * Quaternion.Euler( euler );
-			else rotation = Quaternion.Euler( euler ) * rotation;
-		}
-		public void Rotate( float x, float y, float z ) { Rotate( new Vector3( x, y, z ), Space.Self ); }
+		/// <summary>Moves along the object's own axes.</summary>
+		public void Translate( Vector3 v ) { position += rotation * v; }
+		public void Translate( float x, float y, float z ) { Translate( new Vector3( x, y, z ) ); }
+		public void Rotate( float x, float y, float z ) { mLocalRotation = mLocalRotation * Quaternion.Euler( x, y, z ); }
 
 		/// <summary>AddComponent of a Transform type turns this transform into that type (RectTransform).</summary>
 		internal Transform ReplaceWith( Transform t )

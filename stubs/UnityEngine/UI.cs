@@ -60,11 +60,6 @@ namespace UnityEngine.Events
 			mCalls.Add( call );
 		}
 
-		public void RemoveListener( UnityAction<T0, T1> call )
-		{
-			mCalls.Remove( call );
-		}
-
 		public void Invoke( T0 arg0, T1 arg1 )
 		{
 			foreach( UnityAction<T0, T1> call in mCalls.ToArray() ) call( arg0, arg1 );

@@ -11,11 +11,6 @@ public class tk2dSprite : MonoBehaviour
 	Color mColor = Color.white;
 	Vector3 mScale = Vector3.one;
 
-	public tk2dSpriteCollectionData Collection
-	{
-		get { return mCollection; }
-	}
-
 	public int spriteId
 	{
 		get { return mSpriteId; }
