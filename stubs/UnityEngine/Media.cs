@@ -54,6 +54,7 @@ namespace UnityEngine
 	public partial class Material
 	{
 		public Color color = Color.white;
+		public Texture2D mainTexture;
 	}
 
 	public partial class Renderer : Component
