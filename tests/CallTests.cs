@@ -50,6 +50,32 @@ public class CallTests : GameTest
 		Assert.Equal( 1, Prompts() );
 	}
 
+	// Job 16: the video-ad gate holds for 60 s, the ad dialog grows in and closes after its shrink, shares go to their addresses.
+	[Fact]
+	public void VideoAdGateAdDialogAndShareAddresses()
+	{
+		Boot();
+		PlayerPrefs.SetInt( Define.MOVIE_AD_FLG, 1 );
+		PlayerPrefs.SetString( Define.MOVIE_AD_SAVE_TIME, DateTime.Now.ToBinary().ToString() );
+		Assert.False( AdManager.Instance.IsVideoAdsEffectively() );
+		PlayerPrefs.SetString( Define.MOVIE_AD_SAVE_TIME, DateTime.Now.AddSeconds( -61 ).ToBinary().ToString() );
+		Assert.True( AdManager.Instance.IsVideoAdsEffectively() );
+		Assert.Equal( 0, PlayerPrefs.GetInt( Define.MOVIE_AD_FLG ) );
+
+		AdManager.Instance.ShowDialog();
+		PlayerCommands.Wait( 0.6f );
+		Assert.Equal( 1f, AdManager.Instance.mDialogObj.transform.localScale.x, 2 );
+		Tap( "AdDialogCloseButton" );
+		PlayerCommands.Wait( 0.3f );
+		Assert.True( AdManager.Instance.mDialogObj.activeSelf );
+		PlayerCommands.Wait( 0.3f );
+		Assert.False( AdManager.Instance.mDialogObj.activeSelf || AdManager.Instance.mDialogBack.activeSelf );
+
+		AdManager.Instance.ShowShareLine( "a b" );
+		AdManager.Instance.ShowShareTwitter( "a b" );
+		Assert.True( Printed( "[OpenURL] http://line.naver.jp/R/msg/text/?a+b" ) && Printed( "[OpenURL] http://twitter.com/intent/tweet?text=a+b+%23" ) );
+	}
+
 	// Job 17: save data and choices (with the point bounds) kept across a restart.
 	[Fact]
 	public void SaveDataIsKeptAcrossARestart()
