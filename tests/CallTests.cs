@@ -132,6 +132,22 @@ public class CallTests : GameTest
 		Assert.Equal( 38f / 255f, digits[1].color.g, 3 );
 	}
 
+	// Job 18: the debug tool, when on, shows the frame rate and the eraser points.
+	[Fact]
+	public void DebugToolShowsFramesAndPointsWhenOn()
+	{
+		Boot();
+		DebugTool tool = SceneBuilder.Root.GetComponentInChildren<DebugTool>( true );
+		tool.mDebugTool = true;
+		tool.gameObject.SetActive( true );
+		tool.mFPS.gameObject.SetActive( true );
+		tool.mDebugText.gameObject.SetActive( true );
+		GameSaveData.AddEraserPoint( 42 );
+		PlayerCommands.Wait( 1f );
+		Assert.StartsWith( "FPS : 60", tool.mFPS.text );
+		Assert.Equal( "42", tool.mDebugText.text );
+	}
+
 	static Transform List<T>() where T : Component
 	{
 		ScrollRect view = new GameObject( "View" ).AddComponent<ScrollRect>();
