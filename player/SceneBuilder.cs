@@ -311,13 +311,7 @@ public static class SceneBuilder
 		GameObject scene = Obj( "Scene_Title", null, 0, 0 );
 		Transform t = scene.transform;
 
-		Transform[] balloons = new Transform[3];
-		float[] balloonX = { -200, 0, 200 };
-		float[] balloonY = { 330, 240, 360 };
-		for( int i = 0; i < balloons.Length; i++ )
-		{
-			balloons[i] = SpriteObj( "TitleBalloon" + i, t, "main_balloon_" + i, balloonX[i], balloonY[i], 1 ).transform;
-		}
+		Transform[] balloons = Balloons( "TitleBalloon", t, new float[] { -200, 0, 200 }, new float[] { 330, 240, 360 } );
 
 		tk2dButtonController start = Button( "StartButton", t, "title_btn_start", 0, -60, -3, scene, "ClickStartButton" );
 		start.ENGLISH_CHANGE_FLG = true;
@@ -336,6 +330,17 @@ public static class SceneBuilder
 		SetClouds( title, t, 540, 100 );
 		Set( title, "mShopManager", shop );
 		return scene;
+	}
+
+	/// <summary>The three background balloons that bob up and down (red, yellow, green).</summary>
+	static Transform[] Balloons( string _prefix, Transform _parent, float[] _x, float[] _y )
+	{
+		Transform[] balloons = new Transform[_x.Length];
+		for( int i = 0; i < balloons.Length; i++ )
+		{
+			balloons[i] = SpriteObj( _prefix + i, _parent, "main_balloon_" + i, _x[i], _y[i], 1 ).transform;
+		}
+		return balloons;
 	}
 
 	/// <summary>Cloud anchors (0: top left where clouds start, 1: bottom right where they leave) and the cloud settings.</summary>
@@ -415,13 +420,7 @@ public static class SceneBuilder
 		GameObject scene = Obj( "Scene_StaSele", null, 0, 0 );
 		Transform t = scene.transform;
 
-		Transform[] balloons = new Transform[3];
-		float[] balloonX = { -220, 0, 220 };
-		float[] balloonY = { 470, 500, 460 };
-		for( int i = 0; i < balloons.Length; i++ )
-		{
-			balloons[i] = SpriteObj( "StaSeleBalloon" + i, t, "main_balloon_" + i, balloonX[i], balloonY[i], 1 ).transform;
-		}
+		Transform[] balloons = Balloons( "StaSeleBalloon", t, new float[] { -220, 0, 220 }, new float[] { 470, 500, 460 } );
 
 		// the list: a row per stage (stage button, ranking button); it scrolls up to the end anchor
 		GameObject scroll = Obj( "StageScroll", t, 0, 0, -3 );
