@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -190,5 +191,10 @@ public class CallTests : GameTest
 		Assert.Equal( "27,28,29,", Shown( limited ) );
 		Transform loop = List<ItemControllerLoop>();
 		Assert.Equal( ScrollRect.MovementType.Unrestricted, loop.GetComponentInParent<ScrollRect>().movementType );
+		Assert.Equal( "0,1,2,3,4,", Shown( loop ) );
+		( (RectTransform)loop ).anchoredPosition = new Vector2( 0f, 50f * 2 );
+		EngineHost.Step();
+		Assert.Contains( "5", loop.Cast<Transform>().Select( t => t.name ) );
+		Assert.Equal( "0,1,2,3,4,", Shown( loop ) );
 	}
 }

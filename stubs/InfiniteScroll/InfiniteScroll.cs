@@ -1,8 +1,8 @@
 // Stand-in for the recycling list component (InfiniteScroll, IInfiniteScrollSetup): it makes a fixed
 // number of copies of its item under its own RectTransform, one item length apart, and as that
 // RectTransform's anchoredPosition moves past an item it moves the copy that left the top (or left
-// edge) to the other end with the next index, raising onUpdateItem( index, item ) for every index
-// it shows.
+// edge) to the other end with the next index, raising onUpdateItem( index, item ). Each copy it
+// first makes goes to every IInfiniteScrollSetup's OnUpdateItem, then OnPostSetupItems is called.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -11,6 +11,7 @@ using System.Collections.Generic;
 public interface IInfiniteScrollSetup
 {
 	void OnPostSetupItems();
+	void OnUpdateItem( int itemCount, GameObject obj );
 }
 
 public class InfiniteScroll : UIBehaviour
@@ -43,6 +44,7 @@ public class InfiniteScroll : UIBehaviour
 
 	void Start()
 	{
+		IInfiniteScrollSetup[] setups = GetComponents<IInfiniteScrollSetup>();
 		itemBase.gameObject.SetActive( false );
 		for( int i = 0; i < instantiateItemCount; i++ )
 		{
@@ -52,16 +54,15 @@ public class InfiniteScroll : UIBehaviour
 			item.anchoredPosition = ItemPosition( i );
 			item.gameObject.SetActive( true );
 			mItems.Add( item );
+			foreach( IInfiniteScrollSetup setup in setups )
+			{
+				setup.OnUpdateItem( i, item.gameObject );
+			}
 		}
 
-		foreach( IInfiniteScrollSetup setup in GetComponents<IInfiniteScrollSetup>() )
+		foreach( IInfiniteScrollSetup setup in setups )
 		{
 			setup.OnPostSetupItems();
-		}
-
-		for( int i = 0; i < mItems.Count; i++ )
-		{
-			onUpdateItem.Invoke( i, mItems[i].gameObject );
 		}
 	}
 
