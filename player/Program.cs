@@ -8,7 +8,8 @@
 //   screen              what is shown: every active object with its sprite, text or number and position
 //   quit
 // It prints the game's and the stand-ins' lines as they come and stops at quit, at the end of the
-// input, or when the game quits. Options: --lang ja|en (default en), --data DIR (save folder,
+// input, or when the game quits, ending the game as the engine does (OnApplicationQuit, PlayerPrefs
+// written). Options: --lang ja|en (default en), --data DIR (save folder,
 // default ./save).
 using System;
 using System.IO;
@@ -49,6 +50,7 @@ public static class Program
 			Console.WriteLine( "> " + line );
 			if( !PlayerCommands.Execute( line, Console.WriteLine ) ) break;
 		}
+		if( !EngineHost.QuitRequested ) EngineHost.Quit();
 		return 0;
 	}
 }

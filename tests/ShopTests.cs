@@ -42,6 +42,12 @@ public class ShopTests : GameTest
 		Assert.Contains( "successful", Text( "Message" ) );
 		Assert.Equal( "Purchased", Text( "PriceText" ) );
 		Assert.False( AdManager.gsAvailablAdFlg );
+		EngineHost.Quit();
+		Boot();
+		Assert.False( AdManager.gsAvailablAdFlg );
+		AdManager.Instance.ShowBanner( AdManager.BANNER_POS.TOP, true );
+		AdManager.Instance.ShowTextPopUp();
+		Assert.False( Printed( "shown" ) );
 	}
 
 	// job 8: a restore with nothing owned fails; an owned product turns ads off

@@ -272,11 +272,12 @@ namespace UnityEngine
 				if( c is Behaviour && ( (Behaviour)c ).mEnabled ) Call( c, "OnTriggerEnter", other, true );
 		}
 
-		/// <summary>OnApplicationQuit to every live component, as the engine does when the program ends.</summary>
-		internal static void Quit()
+		/// <summary>OnApplicationQuit to every live component, then PlayerPrefs written, as the engine does when the program ends.</summary>
+		public static void Quit()
 		{
 			QuitRequested = true;
 			foreach( Behaviour b in Behaviours() ) Call( b, "OnApplicationQuit" );
+			PlayerPrefs.Save();
 		}
 
 		//---------------------------------------------------------------- coroutines
