@@ -4,7 +4,7 @@ using UnityEngine;
 //	画面を暗くし、真っ暗になったところで今のシーンを消して次のシーンを読み込み、明るく戻す。
 //	ゲームは timeScale 0 で止めてあるので、時間は Time.unscaledDeltaTime で進める。
 //	終わったらポーズを解除する(NextScene が GAME にしている)。
-//	mFadeSprite : 画面全体を覆うスプライト。色のアルファを 0～1 で動かす(プレイヤーが設定する)
+//	mFadeSprite : 画面全体を覆うスプライト。色のアルファを 0～1 で動かす(シーンで設定する)
 public class LoadingManager : MonoBehaviour
 {
 	//フェードの種類

@@ -2,7 +2,7 @@ using UnityEngine;
 
 //ゲーム内のメッセージダイアログ
 //
-//	想定する階層(プレイヤーが作る)
+//	想定する階層(プレハブで作る)
 //	このオブジェクト(Tk2dDialogManager。常にアクティブ)
 //	└ mDialogObj               ダイアログ本体。開いている間だけアクティブ
 //	   ├ mWindow               ウィンドウ(tk2dSlicedController + tk2dSlicedSprite)。後ろのボタンを押させないよう BoxCollider で覆う

@@ -98,7 +98,7 @@ public class RoundTests : GameTest
 		Assert.Equal( "1/2/2020 10:00:00", GameSaveData.LoadScoreDate( 0, 1 ) );
 
 		Tap( "ShareButton" );
-		Assert.True( Printed( "[Share] Balloon Hit: [Balloon Hit]" ) );
+		Assert.True( Printed( "[Share]" ) && Printed( "It is a challenge to the balloon-breaking!" ) );
 		Tap( "RankingButton" );
 		PlayerCommands.Wait( 1.5f );
 		Assert.True( Shown( "RankingList" ) );

@@ -37,7 +37,6 @@ public static class IMobileSdkAdsUnityPlugin
 	private static Dictionary<string, Spot> mSpots = new Dictionary<string, Spot>();
 	private static Dictionary<int, InlineView> mViews = new Dictionary<int, InlineView>();
 	private static int mLastViewId;
-	private static string mObserver;
 
 	public static void register(string _publisherId, string _mediaId, string _spotId)
 	{
@@ -66,7 +65,6 @@ public static class IMobileSdkAdsUnityPlugin
 	// The game object name that would receive the plugin's callbacks; nothing calls back here.
 	public static void addObserver(string _gameObjectName)
 	{
-		mObserver = _gameObjectName;
 	}
 
 	// A full-screen ad of a registered and started spot.

@@ -13,14 +13,12 @@ public class DialogManager
 
 	private string mDecideLabel = "Yes";
 	private string mCancelLabel = "No";
-	private string mCloseLabel = "Close";
 	private Action<bool> mCallback;
 
 	public void SetLabel(string _decide, string _cancel, string _close)
 	{
 		mDecideLabel = _decide;
 		mCancelLabel = _cancel;
-		mCloseLabel = _close;
 	}
 
 	// Opens the dialog; a dialog still open is replaced and its callback dropped.

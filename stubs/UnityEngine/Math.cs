@@ -37,7 +37,6 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt( x * x + y * y + z * z ); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { return Normalize( this ); } }
-		public void Normalize() { this = Normalize( this ); }
 		public static Vector3 Normalize( Vector3 v ) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance( Vector3 a, Vector3 b ) { return ( a - b ).magnitude; }
 		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
@@ -149,7 +148,6 @@ namespace UnityEngine
 		public static int Abs( int i ) { return Math.Abs( i ); }
 		public static float Sin( float f ) { return (float)Math.Sin( f ); }
 		public static float Cos( float f ) { return (float)Math.Cos( f ); }
-		public static float Atan( float f ) { return (float)Math.Atan( f ); }
 		public static float Atan2( float y, float x ) { return (float)Math.Atan2( y, x ); }
 		public static float Min( float a, float b ) { return a < b ? a : b; }
 		public static float Max( float a, float b ) { return a > b ? a : b; }

@@ -59,7 +59,6 @@ namespace UnityEngine
 
 	public partial class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 
@@ -91,8 +90,6 @@ namespace UnityEngine
 			this.width = width; this.height = height;
 			mPixels = new Color[width * height];
 		}
-
-		public Color GetPixel( int x, int y ) { return mPixels[y * width + x]; }
 
 		/// <summary>Reads the stand-in screen, which is blank (black).</summary>
 		public void ReadPixels( Rect source, int destX, int destY )

@@ -52,8 +52,6 @@ namespace UnityEngine
 		public static T Instantiate<T>( T original, Vector3 position, Quaternion rotation ) where T : Object { return (T)EngineHost.Clone( original, position, rotation ); }
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed partial class GameObject : Object
 	{
 		internal List<Component> mComponents = new List<Component>();
@@ -88,7 +86,6 @@ namespace UnityEngine
 			EngineHost.ChangeActive( this, () => mActiveSelf = value );
 		}
 
-		public bool CompareTag( string t ) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent( typeof( T ) ); }
 		public Component AddComponent( Type type )
@@ -134,8 +131,6 @@ namespace UnityEngine
 
 		public void SendMessage( string methodName ) { EngineHost.SendMessage( this, methodName, null, false ); }
 		public void SendMessage( string methodName, object value ) { EngineHost.SendMessage( this, methodName, value, true ); }
-		public void SendMessage( string methodName, object value, SendMessageOptions options ) { EngineHost.SendMessage( this, methodName, value, true ); }
-		public void SendMessage( string methodName, SendMessageOptions options ) { EngineHost.SendMessage( this, methodName, null, false ); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -149,7 +144,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.mTransform; } }
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag( string t ) { return mGameObject.tag == t; }
 
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent( Type type ) { return mGameObject.GetComponent( type ); }
@@ -189,7 +183,6 @@ namespace UnityEngine
 	public partial class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine( IEnumerator routine ) { return EngineHost.StartCoroutine( this, routine ); }
-		public static void print( object message ) { Debug.Log( message ); }
 	}
 
 	public class YieldInstruction { }

@@ -45,14 +45,11 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray( Vector3 origin, Vector3 direction ) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint( float d ) { return origin + direction * d; }
 	}
 
 	public partial struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -118,7 +115,7 @@ namespace UnityEngine
 			foreach( Collider c in Colliders() )
 			{
 				float d;
-				if( Hit( ray, c.bounds, out d ) && d <= best ) { best = d; hit.collider = c; hit.distance = d; hit.point = ray.GetPoint( d ); }
+				if( Hit( ray, c.bounds, out d ) && d <= best ) { best = d; hit.collider = c; }
 			}
 			return hit.collider != null;
 		}

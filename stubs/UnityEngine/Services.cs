@@ -34,9 +34,7 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
@@ -88,11 +86,10 @@ namespace UnityEngine
 			foreach( Finger f in sFingers.ToArray() )
 			{
 				Touch t = new Touch();
-				t.fingerId = f.mId; t.tapCount = 1;
+				t.fingerId = f.mId;
 				if( f.mPending.HasValue )
 				{
 					t.phase = f.mPending.Value;
-					t.deltaPosition = t.phase == TouchPhase.Began ? Vector2.zero : f.mPendingPos - f.mPos;
 					f.mPos = f.mPendingPos;
 					f.mDown = t.phase != TouchPhase.Ended;
 					f.mPending = null;

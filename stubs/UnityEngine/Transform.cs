@@ -34,11 +34,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return mParent; } set { SetParent( value, true ); } }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
-		public Transform Find( string n )
-		{
-			foreach( Transform t in mChildren ) if( t.name == n ) return t;
-			return null;
-		}
 
 		public void SetParent( Transform p ) { SetParent( p, true ); }
 		public void SetParent( Transform p, bool worldPositionStays )
