@@ -13,23 +13,11 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize("Banner", 320, 50);
-		public static readonly AdSize MediumRectangle = new AdSize("MediumRectangle", 300, 250);
+		public static readonly AdSize Banner = new AdSize();
+		public static readonly AdSize MediumRectangle = new AdSize();
 
-		private string mName;
-		private int mWidth;
-		private int mHeight;
-
-		private AdSize(string _name, int _width, int _height)
+		private AdSize()
 		{
-			mName = _name;
-			mWidth = _width;
-			mHeight = _height;
-		}
-
-		public override string ToString()
-		{
-			return mName + " " + mWidth + "x" + mHeight;
 		}
 	}
 

@@ -40,53 +40,12 @@ public static class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
-	internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> _purchases, List<GoogleSkuInfo> _skus)
-	{
-		if (queryInventorySucceededEvent != null)
-		{
-			queryInventorySucceededEvent(_purchases, _skus);
-		}
-	}
-
-	internal static void RaiseQueryInventoryFailed(string _error)
-	{
-		if (queryInventoryFailedEvent != null)
-		{
-			queryInventoryFailedEvent(_error);
-		}
-	}
-
-	internal static void RaisePurchaseSucceeded(GooglePurchase _purchase)
-	{
-		if (purchaseSucceededEvent != null)
-		{
-			purchaseSucceededEvent(_purchase);
-		}
-	}
-
-	internal static void RaisePurchaseFailed(string _error, int _response)
-	{
-		if (purchaseFailedEvent != null)
-		{
-			purchaseFailedEvent(_error, _response);
-		}
-	}
-
-	internal static void RaiseConsumePurchaseSucceeded(GooglePurchase _purchase)
-	{
-		if (consumePurchaseSucceededEvent != null)
-		{
-			consumePurchaseSucceededEvent(_purchase);
-		}
-	}
-
-	internal static void RaiseConsumePurchaseFailed(string _error)
-	{
-		if (consumePurchaseFailedEvent != null)
-		{
-			consumePurchaseFailedEvent(_error);
-		}
-	}
+	internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> _purchases, List<GoogleSkuInfo> _skus) { queryInventorySucceededEvent?.Invoke(_purchases, _skus); }
+	internal static void RaiseQueryInventoryFailed(string _error) { queryInventoryFailedEvent?.Invoke(_error); }
+	internal static void RaisePurchaseSucceeded(GooglePurchase _purchase) { purchaseSucceededEvent?.Invoke(_purchase); }
+	internal static void RaisePurchaseFailed(string _error, int _response) { purchaseFailedEvent?.Invoke(_error, _response); }
+	internal static void RaiseConsumePurchaseSucceeded(GooglePurchase _purchase) { consumePurchaseSucceededEvent?.Invoke(_purchase); }
+	internal static void RaiseConsumePurchaseFailed(string _error) { consumePurchaseFailedEvent?.Invoke(_error); }
 }
 
 public static class GoogleIAB
