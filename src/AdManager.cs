@@ -175,7 +175,7 @@ public class AdManager : MonoBehaviour
 
                 // BEAD 初期化
                 UnityBeadSDK _pUnityBeadSDK_ = new UnityBeadSDK();
-                _pUnityBeadSDK_.initializeBead480AD( "YOUR_BEAD_APP_ID" );
+                _pUnityBeadSDK_.initializeBead480AD( BEAD_ID );
 
                 // Tapjoy 初期化
                 Tapjoy.OnConnectSuccess += HandleOnConnectSuccess;
@@ -225,10 +225,9 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     public void ShowiMobileSpotIn(int _no = 0)
     {
-        // Range(0, 100) gives a number from 0 to 99 and the check uses <=, so the chance is
-        // (percentage + 1) in 100. A setting of 0 still passes 1 time in 100, and any setting of
-        // 99 or more always passes.
-        if (UnityEngine.Random.Range(0, 100) <= I_MOBILE_PERCENTAGE)    // 確立計算
+        // Range(0, 100) gives a number from 0 to 99, so the chance is percentage in 100: 0 never
+        // passes and 100 always passes.
+        if (UnityEngine.Random.Range(0, 100) < I_MOBILE_PERCENTAGE)    // 確立計算
         {
             // iMobile
             switch (_no)
@@ -263,7 +262,7 @@ public class AdManager : MonoBehaviour
                     miMobileBannerViewIdTop = IMobileSdkAdsUnityPlugin.show(I_MOBILE_SPOT_BANNER_TOP_ID,
                                         IMobileSdkAdsUnityPlugin.AdType.Inline,
                                         IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
-                                        IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom,
+                                        IMobileSdkAdsUnityPlugin.AdValignPosition.Top,
                                         true);
                     mTopBannerInitFlg = true;
                 }
@@ -282,7 +281,7 @@ public class AdManager : MonoBehaviour
                     miMobileBannerViewIdBottom = IMobileSdkAdsUnityPlugin.show(I_MOBILE_SPOT_BANNER_BOTTOM_ID,
                                         IMobileSdkAdsUnityPlugin.AdType.Inline,
                                         IMobileSdkAdsUnityPlugin.AdAlignPosition.Center,
-                                        IMobileSdkAdsUnityPlugin.AdValignPosition.Top,
+                                        IMobileSdkAdsUnityPlugin.AdValignPosition.Bottom,
                                         true);
                     mBottomBannerInitFlg = true;
                 }
@@ -394,6 +393,8 @@ public class AdManager : MonoBehaviour
     void AdMobRequestInterstitial()
     {
         string _ADMOB_AD_ID = ADMOB_AD_INTERSTITIAL_ID;
+        if (adMobInterstitialAd != null)
+        { adMobInterstitialAd.Destroy(); }
         // インタースティシャル広告オブジェクトの初期化
         adMobInterstitialAd = new InterstitialAd(_ADMOB_AD_ID);
         // 広告リクエストを作成します (広告要求)

@@ -66,6 +66,7 @@ public class Main_CloudDirection : MonoBehaviour
 				Destroy(mCloudList[i].gameObject);
 				mCloudList.RemoveAt(i);
 				mCloudMoveSpeed.RemoveAt(i);
+				i--;
 			}
 		}
 	}

@@ -285,9 +285,8 @@ public class NumberSpriteManager : MonoBehaviour
 						}
 						else
 						{
-							// The midpoint here uses the first inactive sprite, not the last
-							// active one.
-							return mSprite[0].transform.position - ( mSprite[0].transform.position - mSprite[i].transform.position ) / 2.0f;
+							// The midpoint of the first and the last active sprite.
+							return mSprite[0].transform.position - ( mSprite[0].transform.position - mSprite[i-1].transform.position ) / 2.0f;
 						}
 					}
 					else if( i == mSprite.Length-1 )

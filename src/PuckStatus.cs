@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Unity serializes the public fields, so values can be set in the Inspector as well as through the
-/// constructor.
+/// A plain serializable class: made through its constructor, and its public fields can be set in the
+/// Inspector where a component holds one.
 /// </summary>
-public class PuckStatus : MonoBehaviour {
+[System.Serializable]
+public class PuckStatus {
 	public float mSpeed;		// スピード
 	public float mMass;			// パワー
 	public float mRot;			// 曲がり具合

@@ -106,20 +106,25 @@ public class SceneManager : SingletonCustom<SceneManager>
     /// <param name="_scene">指定シーン　省略可能　省略はＮＯＷ</param>
     public void DestroyScene(SCENE_TYPE _scene = SCENE_TYPE.MAX)
     {
-        if (mSceneObject[(int)mNowScene] != null)
+        if (_scene == SCENE_TYPE.MAX)
+        {
+            _scene = mNowScene;
+        }
+
+        if (mSceneObject[(int)_scene] != null)
         {
             // MAIN and RANKING are destroyed and their assets unloaded, so they rebuild from
             // scratch next time; other scenes are only deactivated and kept for reuse.
-            if (mNowScene == SCENE_TYPE.MAIN || mNowScene == SCENE_TYPE.RANKING)
+            if (_scene == SCENE_TYPE.MAIN || _scene == SCENE_TYPE.RANKING)
             {
-                GameObject.Destroy(mSceneObject[(int)mNowScene]);
-                mSceneObject[(int)mNowScene] = null;
+                GameObject.Destroy(mSceneObject[(int)_scene]);
+                mSceneObject[(int)_scene] = null;
                 Resources.UnloadUnusedAssets();
                 System.GC.Collect();
             }
             else
             {
-                mSceneObject[(int)mNowScene].SetActive(false);
+                mSceneObject[(int)_scene].SetActive(false);
             }
         }
     }
@@ -164,7 +169,7 @@ public class SceneManager : SingletonCustom<SceneManager>
         SingletonCustom<Tk2dDialogManager>.Instance.DirectDialogClose();
 
 		mPastScene = mNowScene;
-        mNowScene = mNextScene;
+        mNowScene = _scene;
     }
 
     public void ApplicationQuit()

@@ -257,8 +257,12 @@ public class Scene_Main : StateBaseClass
 	public void ClosePause()
 	{
 		mPlayerManager.SetPauseFlg( false );
-		mAttractionManager.SetPauseFlg( false );
-		mCloudDirection.SetPauseFlg( false );
+		// Before the start text ends, StateGameEndCheckInit releases them.
+		if( mGameStartFlg )
+		{
+			mAttractionManager.SetPauseFlg( false );
+			mCloudDirection.SetPauseFlg( false );
+		}
 	}
         public void ClickScreenShotButton()
         {

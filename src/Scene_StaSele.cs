@@ -153,6 +153,7 @@ public class Scene_StaSele : MonoBehaviour
 				Destroy( mCloudList[i].gameObject );
 				mCloudList.RemoveAt( i );
 				mCloudMoveSpeed.RemoveAt( i );
+				i--;
 			}
 		}
 

@@ -146,6 +146,7 @@ public class Scene_Title : MonoBehaviour
 				Destroy( mCloudList[i].gameObject );
 				mCloudList.RemoveAt( i );
 				mCloudMoveSpeed.RemoveAt( i );
+				i--;
 			}
 		}
 	}

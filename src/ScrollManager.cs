@@ -523,10 +523,10 @@ public class ScrollManager : StateBaseClass {
 
 //オートスクロールする座標を配列の座標を探して検索
 		for( int i = 0; i < mAutoScrollAnchor.Length; i++ ){
-			// Matches by exact equality against the raw offset, but the buffer holds the offset
-			// plus mDefPos, so mNowAnchorNo changes here only when mDefPos is zero on the scrolled
-			// axes.
-			if( mAutoScrollAnchor[ i ] == mAutoScrollAnchorBuf [ checkCol ] ) {
+			// The buffer holds offset plus mDefPos, with the axes that do not scroll set to the
+			// current position, so offset plus mDefPos is compared on the scrolled axes only.
+			mCalcVector3 = mAutoScrollAnchor[ i ] + mDefPos - mAutoScrollAnchorBuf [ checkCol ];
+			if( ( mScrollTypeHorizon == SCROLL_TYPE.NONE || mCalcVector3.x == 0.0f ) && ( mScrollTypeVertical == SCROLL_TYPE.NONE || mCalcVector3.y == 0.0f ) && ( mScrollTypeDepth == SCROLL_TYPE.NONE || mCalcVector3.z == 0.0f ) ) {
 				mNowAnchorNo = i;
 			}
 		}
@@ -539,9 +539,9 @@ public class ScrollManager : StateBaseClass {
 		SetState( StateAutoScroll, true );
 	}
 	public void ForcingMove( int _anchorNo ){
-		// Takes the raw anchor offset without mDefPos or axis masking; _anchorNo must be within
-		// the anchor array.
-		mAutoScrollPos = mAutoScrollAnchor[ _anchorNo ];
+		// The anchor offset from the start position, as in CheckClosestObj; StateAutoScroll keeps
+		// the axes that do not scroll. _anchorNo must be within the anchor array.
+		mAutoScrollPos = mAutoScrollAnchor[ _anchorNo ] + mDefPos;
 		mNowAnchorNo = _anchorNo;
 		SetState( StateAutoScroll, true );
 	}

@@ -92,15 +92,15 @@ public class ScrollSliderManager : MonoBehaviour
     }
     public void SetSliderPosPercent(float _percent)
     {
-        // A handle starting above the parent's origin moves down as the percent grows, and one at
-        // or below it moves up.
+        // The handle moves down from its start as the percent grows, the way Update drags it,
+        // wherever it starts.
         if (mSliderDefPos.y > 0)
         {
             mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLenggth);
         }
         else
         {
-            mSlider.transform.SetLocalPositionY(mSliderDefPos.y + _percent * mSliderLenggth);
+            mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLenggth);
         }
     }
     public bool IsSliderTouchFlg()

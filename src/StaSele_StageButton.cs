@@ -20,9 +20,9 @@ public class StaSele_StageButton : MonoBehaviour
 
 	void Start()
 	{
-		// Every "_b" is stripped, so the base name is right even if the button starts in the
+		// A trailing "_b" is stripped, so the base name is right even if the button starts in the
 		// pressed sprite.
-		mSpriteNameDef = mButton.TextureName.Replace( "_b", string.Empty );
+		mSpriteNameDef = mButton.TextureName.EndsWith( "_b" ) ? mButton.TextureName.Substring( 0, mButton.TextureName.Length - 2 ) : mButton.TextureName;
 	}
 
 	//ボタン押下

@@ -255,8 +255,11 @@ public class TextData {
 			"닫기"																							},
 		{
 			"market://details?id=jp.co.dravito.lormerio.turnworldcenter&hl=ja"									,
-			"market://details?id=jp.co.dravito.lormerio.turncenter&hl=en"										,
-			"market://details?id=jp.co.dravito.lormerio.turnworldcenter&hl=en"									}
+			"market://details?id=jp.co.dravito.lormerio.turnworldcenter&hl=en"									,
+			"market://details?id=jp.co.dravito.lormerio.turnworldcenter&hl=en"									},
+		{	"ステージをアップロードしました！" + System.Environment.NewLine										,
+			"I uploaded a stage!" + System.Environment.NewLine														,
+			"스테이지를 업로드했습니다!" + System.Environment.NewLine											}
 	};
 
 

@@ -24,7 +24,7 @@ public class CallTests : GameTest
 	{
 		Boot( SystemLanguage.Japanese );
 		ShowAds();
-		Assert.True( Printed( "[i-mobile] banner shown (imobile-banner-top)" ) && Printed( "[i-mobile] interstitial shown (imobile-interstitial-1)" ) && Printed( "[i-mobile] text pop-up shown" ) );
+		Assert.True( Printed( "[i-mobile] banner Top shown (imobile-banner-top)" ) && Printed( "[i-mobile] interstitial shown (imobile-interstitial-1)" ) && Printed( "[i-mobile] text pop-up shown" ) );
 		Assert.False( Printed( "[AdMob]" ) );
 
 		Boot();
@@ -40,6 +40,9 @@ public class CallTests : GameTest
 
 		AdManager.Instance.ShowShare( "Title", "Share text" );
 		Assert.True( Printed( "[Share] Title: Share text" ) );
+		Assert.EndsWith( Environment.NewLine, TextData.GetOtherText( TextData.OTHER_TEXT_TYPE.SHARE_UPLOAD ) );
+		string id = TextData.GetOtherText( TextData.OTHER_TEXT_TYPE.STORE_URL ).Split( '=', '&' )[1];
+		Assert.Contains( "id=" + id + "&", TextData.GetOtherText( TextData.OTHER_TEXT_TYPE.MARKET_URL ) );
 		AdManager.Instance.ShowReviewDialog();
 		AdManager.Instance.ShowReviewDialog();
 		Assert.Equal( 0, Prompts() );
@@ -131,6 +134,9 @@ public class CallTests : GameTest
 		Assert.Equal( "30", digits[0].GetTextureName() + digits[1].GetTextureName() );
 		Assert.Equal( new float[] { -20f, 20f }, new float[] { digits[0].transform.position.x, digits[1].transform.position.x } );
 		Assert.Equal( 38f / 255f, digits[1].color.g, 3 );
+		NumberSpriteManager time = PlayerCommands.Find( "TimeLimit" ).GetComponent<NumberSpriteManager>();
+		time.SetNumber( "5", 1f );
+		Assert.Equal( time.transform.position.x, time.GetCenterPos().x );
 	}
 
 	// Job 18: the debug tool, when on, shows the frame rate and the eraser points.

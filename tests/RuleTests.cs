@@ -110,10 +110,54 @@ public class SceneFlowTests : RuleTest
 		Assert.Single( EngineHost.LiveObjects, g => g.name == "Scene_Title(Clone)" );
 	}
 
+	// a scene given to LoadScene becomes the current one; a scene given to DestroyScene is the one put away
+	[Fact]
+	public void LoadAndDestroyTakeTheSceneGiven()
+	{
+		Boot();
+		Scenes.LoadScene( SceneManager.SCENE_TYPE.STAGE_SELECT );
+		Assert.True( Scenes.CheckNowScene( SceneManager.SCENE_TYPE.STAGE_SELECT ) );
+		Scenes.DestroyScene( SceneManager.SCENE_TYPE.TITLE );
+		Assert.False( SceneObj( "Scene_Title" ).activeSelf );
+		Assert.True( SceneObj( "Scene_StaSele" ).activeSelf );
+	}
+
 	static void Go( SceneManager.SCENE_TYPE _scene )
 	{
 		Scenes.NextScene( _scene );
 		PlayerCommands.Wait( 1f );
+	}
+}
+
+public class ScrollTests : RuleTest
+{
+	// anchors are offsets from the start: a forced move lands on one, a snap reports the one it took; a slider knob runs down from any start
+	[Fact]
+	public void AnchorsAreOffsetsFromTheStartAndTheKnobRunsDown()
+	{
+		Boot();
+		Tap( "StartButton" );
+		PlayerCommands.Wait( 1.5f );
+		GameObject list = new GameObject( "List" ), end = new GameObject( "End" );
+		list.transform.localPosition = new Vector3( 0, -100, 0 );
+		end.transform.localPosition = new Vector3( 0, 500, 0 );
+		ScrollManager scroll = new GameObject( "Scroll" ).AddComponent<ScrollManager>();
+		scroll.mScrollObj = list;
+		scroll.mEndAnchor = end;
+		scroll.mScrollTypeVertical = ScrollManager.SCROLL_TYPE.UP;
+		scroll.mAutoScrollAnchor = new Vector3[] { Vector3.zero, new Vector3( 0, 300, 0 ) };
+		typeof( ScrollManager ).GetField( "mScrollSlider", BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( scroll, new ScrollSliderManager[0] );
+		EngineHost.Step();
+		scroll.ForcingMove( 1 );
+		PlayerCommands.Wait( 1f );
+		Assert.Equal( 200f, list.transform.localPosition.y );
+		list.transform.localPosition = new Vector3( 0, -90, 0 );
+		scroll.CheckClosestObj();
+		Assert.Equal( 0, scroll.GetNowAnchorNo() );
+		PlayerCommands.Find( "SliderKnob" ).transform.localPosition = new Vector3( 0, -280, 0 );
+		ScrollSliderManager slider = UnityEngine.Object.Instantiate( PlayerCommands.Find( "ScrollSlider" ) ).GetComponent<ScrollSliderManager>();
+		slider.SetSliderPosPercent( 0.5f );
+		Assert.Equal( -560f, slider.GetComponentInChildren<tk2dSpriteController>().transform.localPosition.y );
 	}
 }
 

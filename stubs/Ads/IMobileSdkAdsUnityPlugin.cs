@@ -1,6 +1,7 @@
 // Stand-in for the i-mobile ad network's plugin: spots are registered and started, then shown as
-// full-screen ads or as inline banners that get a view id. There is no network here: every started
-// spot has a blank ad ready, and what appears on screen or leaves it is printed as one line.
+// full-screen ads or as inline banners that get a view id and sit at the top or bottom. There is no
+// network here: every started spot has a blank ad ready, and what appears on screen or leaves it is
+// printed as one line.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -31,6 +32,7 @@ public static class IMobileSdkAdsUnityPlugin
 	private class InlineView
 	{
 		public string mSpotId;
+		public AdValignPosition mValign;
 		public bool mVisible;
 	}
 
@@ -88,6 +90,7 @@ public static class IMobileSdkAdsUnityPlugin
 		mLastViewId++;
 		InlineView view = new InlineView();
 		view.mSpotId = _spotId;
+		view.mValign = _valign;
 		mViews[mLastViewId] = view;
 		setVisibility(mLastViewId, _visible);
 		return mLastViewId;
@@ -101,7 +104,7 @@ public static class IMobileSdkAdsUnityPlugin
 			return;
 		}
 		view.mVisible = _visible;
-		EngineHost.Print("[i-mobile] banner " + (_visible ? "shown" : "hidden") + " (" + view.mSpotId + ")");
+		EngineHost.Print("[i-mobile] banner " + view.mValign + " " + (_visible ? "shown" : "hidden") + " (" + view.mSpotId + ")");
 	}
 
 	private static void Register(string _spotId, string _kind)
