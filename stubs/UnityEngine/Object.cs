@@ -86,7 +86,6 @@ namespace UnityEngine
 			EngineHost.ChangeActive( this, () => mActiveSelf = value );
 		}
 
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent( typeof( T ) ); }
 		public Component AddComponent( Type type )
 		{
