@@ -57,7 +57,7 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     public string UNITY_ADS_ID;         // UnityAds ID
     public bool UNITY_ADS_TEST;         // UnityAds Test Flag
-    bool mUnityAdsRedyFlg;              // UnityAds フラグ
+    bool mUnityAdsReadyFlg;              // UnityAds フラグ
     //***********************************************************************
     //  BEAD 管理
     //***********************************************************************
@@ -88,16 +88,16 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     //  Tapjoy管理
     //***********************************************************************
-    bool mTaojoyConnectSuccess;
+    bool mTapjoyConnectSuccess;
     private TapjoyCallMethod mTapjoyCallMethod;
-    bool mTaojoyRewardPointRequestWait;
+    bool mTapjoyRewardPointRequestWait;
     //***********************************************************************
     //  保存先
     //***********************************************************************
     private string PREF_NOW_MOVIE_AD_NO = "PREF_NOW_MOVIE_AD_NO";
     // インスタンスを取得
     public static AdManager Instance { get { return instance; } }
-    public static bool gsAvailablAdFlg
+    public static bool gsAvailableAdFlg
     {
         get { return PlayerPrefs.GetInt(PREF_AVAILABLE_AD, 1) == 1; }
         set { PlayerPrefs.SetInt(PREF_AVAILABLE_AD, value? 1 : 0); }
@@ -515,7 +515,7 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     public void AvailableAd()
     {
-        gsAvailablAdFlg = true;
+        gsAvailableAdFlg = true;
     }
 
     //***********************************************************************
@@ -524,10 +524,10 @@ public class AdManager : MonoBehaviour
     public void NotAvailableAd()
     {
         // The banners have to be hidden before the flag is cleared, because ShowBanner returns
-        // early once gsAvailablAdFlg is false and would leave them on screen.
+        // early once gsAvailableAdFlg is false and would leave them on screen.
         ShowBanner(BANNER_POS.TOP, false);
         ShowBanner(BANNER_POS.BOTTOM, false);
-        gsAvailablAdFlg = false;
+        gsAvailableAdFlg = false;
     }
 
     //***********************************************************************
@@ -537,7 +537,7 @@ public class AdManager : MonoBehaviour
     {
         // Each public Show method checks the stored ad setting first. When the setting has never
         // been saved it counts as on.
-        if (!gsAvailablAdFlg)
+        if (!gsAvailableAdFlg)
         {
             return;
         }
@@ -550,7 +550,7 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     public void ShowBanner(BANNER_POS _pos, bool _flg)
     {
-        if (!gsAvailablAdFlg)
+        if (!gsAvailableAdFlg)
         {
             return;
         }
@@ -580,7 +580,7 @@ public class AdManager : MonoBehaviour
     //***********************************************************************
     public void ShowInterstitial(int _no = 0)
     {
-        if (!gsAvailablAdFlg)
+        if (!gsAvailableAdFlg)
         {
             return;
         }
@@ -689,7 +689,7 @@ public class AdManager : MonoBehaviour
     void HandleOnConnectSuccess()
     {
         Debug.Log("HandleOnConnectSuccess");
-        mTaojoyConnectSuccess = true;
+        mTapjoyConnectSuccess = true;
     }
 
     //***********************************************************************

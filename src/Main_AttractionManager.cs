@@ -76,14 +76,14 @@ public class Main_AttractionManager : MonoBehaviour
 			break;
 		case ATTRACTION_TYPE.MERRY_GO_ROUND:
 			//メリーゴーランド
-			StateMerryGoRoudn();
+			StateMerryGoRound();
 			break;
 		case ATTRACTION_TYPE.FERRIS_WHEEL:
 			//観覧車
 			StateFerrisWheel();
 			break;
 		default:
-			StateMerryGoRoudn();
+			StateMerryGoRound();
 			StateRollerCoaster();
 			StateFerrisWheel();
 			break;
@@ -102,7 +102,7 @@ public class Main_AttractionManager : MonoBehaviour
 			Debug.Log("ROLLER_COASTER");
 			break;
 		case ATTRACTION_TYPE.MERRY_GO_ROUND:
-			StateMerryGoRoudnInit();
+			StateMerryGoRoundInit();
 			Debug.Log("MERRY_GO_ROUND");
 			break;
 		case ATTRACTION_TYPE.FERRIS_WHEEL:
@@ -111,7 +111,7 @@ public class Main_AttractionManager : MonoBehaviour
 			break;
 		case ATTRACTION_TYPE.ALL:
 		default:
-			StateMerryGoRoudnInit();
+			StateMerryGoRoundInit();
 			StateRollerCoasterInit();
 			StateFerrisWheelInit();
 			Debug.Log("ALL");
@@ -196,7 +196,7 @@ public class Main_AttractionManager : MonoBehaviour
 	}
 
 	//-------------------------------------------------------	メリーゴーランド
-	private void StateMerryGoRoudnInit()
+	private void StateMerryGoRoundInit()
 	{
 		mAttraction[1].SetActive(true);
 		//全部のアトラクションのときはメリーゴーランドを少し小さく
@@ -214,7 +214,7 @@ public class Main_AttractionManager : MonoBehaviour
 		}
 		mHorseInterval = HORSE_CHANGE_INTERVAL;
 	}
-	private void StateMerryGoRoudn()
+	private void StateMerryGoRound()
 	{
 		//上下に動く変位量更新
 		for (int i = 0; i < mHorseTime.Length; i++) {

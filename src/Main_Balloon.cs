@@ -10,7 +10,7 @@ public class Main_Balloon : MonoBehaviour
 		new Color(0.0f,0.6745098039215686274509803921569f,0.86666666666666666666666666666667f),
 	};
 	private float DESTROY_TIME = 0.5f;
-	private tk2dSpriteController mSpirte;
+	private tk2dSpriteController mSprite;
 	private Rigidbody mRigidbody;
 
 	[SerializeField][Header("移動速度(範囲)")]
@@ -28,7 +28,7 @@ public class Main_Balloon : MonoBehaviour
 
 	public void Awake()
 	{
-		mSpirte = GetComponent<tk2dSpriteController>();
+		mSprite = GetComponent<tk2dSpriteController>();
 		mRigidbody = GetComponent<Rigidbody>();
 	}
 
@@ -46,21 +46,21 @@ public class Main_Balloon : MonoBehaviour
 
 	public void TouchBalloon()
 	{
-		mSpirte.TextureName = "main_rupture";
-		mSpirte.SpriteColor = COLOR[mBalloonNo];
+		mSprite.TextureName = "main_rupture";
+		mSprite.SpriteColor = COLOR[mBalloonNo];
 		mRigidbody.velocity = CalcManager.mVector3Zero;
 		mRuptureFlg = true;
 	}
 
 	public Vector3 GetSize()
 	{
-		return mSpirte.GetSize();
+		return mSprite.GetSize();
 	}
 
 	public void SetSizeMag(float _scale)
 	{
-		mSpirte.ScaleX *= _scale;
-		mSpirte.ScaleY *= _scale;
+		mSprite.ScaleX *= _scale;
+		mSprite.ScaleY *= _scale;
 	}
 
 	public void SetCenterAnchor(Transform _anchor)
@@ -71,7 +71,7 @@ public class Main_Balloon : MonoBehaviour
 	public void SetBalloonNo(int _no)
 	{
 		mBalloonNo = _no;
-		mSpirte.TextureName = "main_balloon_" + mBalloonNo;
+		mSprite.TextureName = "main_balloon_" + mBalloonNo;
 	}
 
 	/// <summary>
@@ -83,7 +83,7 @@ public class Main_Balloon : MonoBehaviour
 		return mBalloonNo;
 	}
 
-	public void SetGameEndGFlg(bool _flg)
+	public void SetGameEndFlg(bool _flg)
 	{
 		mGameEndFlg = _flg;
 	}

@@ -203,7 +203,7 @@ public class Main_StageManager : MonoBehaviour
 	{
 		for( int i = 0 ; i < mBalloonList.Count ; i++ )
 		{
-			mBalloonList[i].SetGameEndGFlg( true );
+			mBalloonList[i].SetGameEndFlg( true );
 		}
 	}
 

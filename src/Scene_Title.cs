@@ -155,9 +155,9 @@ public class Scene_Title : MonoBehaviour
 	/// Must be run through StartCoroutine. WaitForSeconds uses scaled time, so a time scale of zero
 	/// holds the effect back.
 	/// </summary>
-	IEnumerator _EffectPlay( ParticleSystem _effect, float _watiTime )
+	IEnumerator _EffectPlay( ParticleSystem _effect, float _waitTime )
 	{
-		yield return new WaitForSeconds( _watiTime );
+		yield return new WaitForSeconds( _waitTime );
 		_effect.Play();
 	}
 

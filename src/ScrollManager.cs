@@ -85,7 +85,7 @@ public class ScrollManager : StateBaseClass {
 	[SerializeField]
 	[Header("スライダー(縦、横、奥)")]
 	private ScrollSliderManager[]	mScrollSlider;
-	private Vector3					mScrollLenggth;
+	private Vector3					mScrollLength;
 	private bool					mSliderTouchFlg;
 	private Vector3					mCalcVector3;
 
@@ -103,9 +103,9 @@ public class ScrollManager : StateBaseClass {
 		}
 		// Full travel per axis, used to turn slider percentages into positions and back; an axis
 		// with zero travel divides by zero in GetScrollPosPercent.
-		mScrollLenggth.x	= Mathf.Abs( mStartPos.x - mEndPos.x );
-		mScrollLenggth.y	= Mathf.Abs( mStartPos.y - mEndPos.y );
-		mScrollLenggth.z	= Mathf.Abs( mStartPos.z - mEndPos.z );
+		mScrollLength.x	= Mathf.Abs( mStartPos.x - mEndPos.x );
+		mScrollLength.y	= Mathf.Abs( mStartPos.y - mEndPos.y );
+		mScrollLength.z	= Mathf.Abs( mStartPos.z - mEndPos.z );
 
 		mTouchFlg = false;
 		mAutoScrollFlg = false;
@@ -553,24 +553,24 @@ public class ScrollManager : StateBaseClass {
 				if( mScrollTypeVertical == SCROLL_TYPE.UP ){
 					// Percent 0 is the start position and 1 is one full travel; axis 0 moves up
 					// only for UP, and any other value, NONE included, moves down.
-					mScrollObj.transform.SetLocalPositionY( mStartPos.y + mScrollLenggth.y * _percent );
+					mScrollObj.transform.SetLocalPositionY( mStartPos.y + mScrollLength.y * _percent );
 				} else {
-					mScrollObj.transform.SetLocalPositionY( mStartPos.y - mScrollLenggth.y * _percent );
+					mScrollObj.transform.SetLocalPositionY( mStartPos.y - mScrollLength.y * _percent );
 				}
 				break;
 		case 1:
 				if( mScrollTypeHorizon == SCROLL_TYPE.RIGHT ){
-					mScrollObj.transform.SetLocalPositionX( mStartPos.x + mScrollLenggth.x * _percent );
+					mScrollObj.transform.SetLocalPositionX( mStartPos.x + mScrollLength.x * _percent );
 				} else {
-					mScrollObj.transform.SetLocalPositionX( mStartPos.x - mScrollLenggth.x * _percent );
+					mScrollObj.transform.SetLocalPositionX( mStartPos.x - mScrollLength.x * _percent );
 				}
 				break;
 		case 2:
 				mCalcVector3 = mScrollObj.transform.localPosition;
 				if( mScrollTypeDepth == SCROLL_TYPE.FAR ){
-					mCalcVector3.z = mStartPos.z + mScrollLenggth.z * _percent;
+					mCalcVector3.z = mStartPos.z + mScrollLength.z * _percent;
 				} else {
-					mCalcVector3.z = mStartPos.z - mScrollLenggth.z * _percent;
+					mCalcVector3.z = mStartPos.z - mScrollLength.z * _percent;
 				}
 				mScrollObj.transform.localPosition = mCalcVector3;
 				break;
@@ -583,7 +583,7 @@ public class ScrollManager : StateBaseClass {
 		case 0:
 		default:
 			// Index 0 and any unknown index give the vertical percentage, clamped to at most 1.
-			mCalcVector3.y = Mathf.Abs( mStartPos.y - mScrollObj.transform.localPosition.y ) / mScrollLenggth.y;
+			mCalcVector3.y = Mathf.Abs( mStartPos.y - mScrollObj.transform.localPosition.y ) / mScrollLength.y;
 			// float.MinValue is the most negative float, so this catches only NaN-free values
 			// below it; for UP, positions below the start read as 0.
 			if( mCalcVector3.y <= float.MinValue ||
@@ -597,7 +597,7 @@ public class ScrollManager : StateBaseClass {
 
 			return mCalcVector3.y;
 		case 1:
-			mCalcVector3.x = Mathf.Abs( mStartPos.x - mScrollObj.transform.localPosition.x ) / mScrollLenggth.x;
+			mCalcVector3.x = Mathf.Abs( mStartPos.x - mScrollObj.transform.localPosition.x ) / mScrollLength.x;
 			if( mCalcVector3.x <= float.MinValue ){
 				mCalcVector3.x = 0.0f;
 			}
@@ -608,7 +608,7 @@ public class ScrollManager : StateBaseClass {
 
 			return mCalcVector3.x;
 		case 2:
-			mCalcVector3.z = Mathf.Abs( mStartPos.z - mScrollObj.transform.localPosition.z ) / mScrollLenggth.z;
+			mCalcVector3.z = Mathf.Abs( mStartPos.z - mScrollObj.transform.localPosition.z ) / mScrollLength.z;
 			if( mCalcVector3.z <= float.MinValue ){
 				mCalcVector3.z = 0.0f;
 			}

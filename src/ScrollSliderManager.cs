@@ -11,13 +11,13 @@ public class ScrollSliderManager : MonoBehaviour
     [SerializeField]
     [Header("長さアンカー")]
     private Transform mLengthAnchor;
-    private float mSliderLenggth;
+    private float mSliderLength;
 
     [Header("タッチ時色")]
     [SerializeField]
     private Color mSilderColor;
-    private Color mSilderDefColor;
-    private Color mSilderColorTemp;
+    private Color mSliderDefColor;
+    private Color mSliderColorTemp;
     private bool mSliderTouchFlg;
 
     // Use this for initialization
@@ -25,8 +25,8 @@ public class ScrollSliderManager : MonoBehaviour
     {
         // Travel is twice the anchor's local y, so the anchor sits halfway along the track from
         // its midpoint.
-        mSliderLenggth = Mathf.Abs(mLengthAnchor.localPosition.y * 2.0f);
-        mSilderDefColor = mSlider.SpriteColor;
+        mSliderLength = Mathf.Abs(mLengthAnchor.localPosition.y * 2.0f);
+        mSliderDefColor = mSlider.SpriteColor;
         mSliderDefPos = mSlider.transform.localPosition;
     }
 
@@ -53,7 +53,7 @@ public class ScrollSliderManager : MonoBehaviour
         }
         else
         {
-            mSlider.SpriteColor = Color.Lerp(mSlider.SpriteColor, mSilderDefColor, 5.0f * Time.deltaTime);
+            mSlider.SpriteColor = Color.Lerp(mSlider.SpriteColor, mSliderDefColor, 5.0f * Time.deltaTime);
         }
 
         if (mSliderTouchFlg == true)
@@ -67,9 +67,9 @@ public class ScrollSliderManager : MonoBehaviour
                 mSliderNowPos.y = this.transform.position.y + mSliderDefPos.y;
                 Debug.Log("Over 1");
             }
-            if (mSliderNowPos.y < this.transform.position.y + mSliderDefPos.y - mSliderLenggth)
+            if (mSliderNowPos.y < this.transform.position.y + mSliderDefPos.y - mSliderLength)
             {
-                mSliderNowPos.y = this.transform.position.y + mSliderDefPos.y - mSliderLenggth;
+                mSliderNowPos.y = this.transform.position.y + mSliderDefPos.y - mSliderLength;
                 Debug.Log("Over 2");
             }
 
@@ -88,7 +88,7 @@ public class ScrollSliderManager : MonoBehaviour
     public float GetSliderPosPercent()
     {
         // 0 at the start position and 1 at one full track length away; the result is not clamped.
-        return (Mathf.Abs(mSliderDefPos.y - mSlider.transform.localPosition.y) / mSliderLenggth);
+        return (Mathf.Abs(mSliderDefPos.y - mSlider.transform.localPosition.y) / mSliderLength);
     }
     public void SetSliderPosPercent(float _percent)
     {
@@ -96,11 +96,11 @@ public class ScrollSliderManager : MonoBehaviour
         // wherever it starts.
         if (mSliderDefPos.y > 0)
         {
-            mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLenggth);
+            mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLength);
         }
         else
         {
-            mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLenggth);
+            mSlider.transform.SetLocalPositionY(mSliderDefPos.y - _percent * mSliderLength);
         }
     }
     public bool IsSliderTouchFlg()

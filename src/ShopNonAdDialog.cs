@@ -105,7 +105,7 @@ public class ShopNonAdDialog : MonoBehaviour
 
                 // A true flag means ads are still shown, so the price appears; false means already
                 // purchased.
-                if (AdManager.gsAvailablAdFlg)
+                if (AdManager.gsAvailableAdFlg)
                 {
                     mPriceText.text = _productData[i].price;
                 }
@@ -122,7 +122,7 @@ public class ShopNonAdDialog : MonoBehaviour
     private void ClickNonAd()
     {
         // A purchase starts only while ads are still on; the button sound plays either way.
-        if (AdManager.gsAvailablAdFlg)
+        if (AdManager.gsAvailableAdFlg)
         {
             System.Action cbSuccess = new System.Action(BuySuccess);
             System.Action cbFailure = new System.Action(BuyFailure);

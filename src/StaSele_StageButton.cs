@@ -44,7 +44,7 @@ public class StaSele_StageButton : MonoBehaviour
 		mButtonNo = _no;
 		mSendTarget = _target;
 		mButton.SetMessageName( _message );
-		mButton.SetTartget( gameObject );
+		mButton.SetTarget( gameObject );
 	}
 
 	void ClickStageButton()

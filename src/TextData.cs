@@ -519,7 +519,7 @@ public class TextData {
 	/// <summary>
 	/// サポートテキストを取得
 	/// </summary>
-	public static string GetSupporttText() {
+	public static string GetSupportText() {
 		// There is no Korean support text, so every non-English language gets the Japanese
 		// version.
 		if(Define.IsEnglishLanguage())	return SUPPORT_TEXT_EN;

@@ -78,9 +78,9 @@ public class tk2dButtonController : tk2dSpriteController
 	/// <summary>
 	/// Target	
 	/// </summary>
-	public void SetTartget( GameObject _target )
+	public void SetTarget( GameObject _target )
 	{
-		// SetTartget and SendTarget write the same button field, so either form may be used.
+		// SetTarget and SendTarget write the same button field, so either form may be used.
 		Button.targetObject = _target;
 	}
     /// <summary>

@@ -35,16 +35,16 @@ public class ShopTests : GameTest
 		OpenShop();
 		Tap( "BuyButton" );
 		Assert.Equal( "Purchase failed", Text( "Message" ) );
-		Assert.True( AdManager.gsAvailablAdFlg );
+		Assert.True( AdManager.gsAvailableAdFlg );
 		Tap( "DialogButton0" );
 		GoogleIAB.MarkOwned( SceneBuilder.PRODUCT_ID );
 		Tap( "BuyButton" );
 		Assert.Contains( "successful", Text( "Message" ) );
 		Assert.Equal( "Purchased", Text( "PriceText" ) );
-		Assert.False( AdManager.gsAvailablAdFlg );
+		Assert.False( AdManager.gsAvailableAdFlg );
 		EngineHost.Quit();
 		Boot();
-		Assert.False( AdManager.gsAvailablAdFlg );
+		Assert.False( AdManager.gsAvailableAdFlg );
 		AdManager.Instance.ShowBanner( AdManager.BANNER_POS.TOP, true );
 		AdManager.Instance.ShowTextPopUp();
 		Assert.False( Printed( "shown" ) );
@@ -57,13 +57,13 @@ public class ShopTests : GameTest
 		OpenShop();
 		Tap( "RestoreButton" );
 		Assert.Contains( "Unable to", Text( "Message" ) );
-		Assert.True( AdManager.gsAvailablAdFlg );
+		Assert.True( AdManager.gsAvailableAdFlg );
 		Tap( "DialogButton0" );
 		GoogleIAB.MarkOwned( SceneBuilder.PRODUCT_ID );
 		Tap( "RestoreButton" );
 		Assert.Contains( "restored purchase", Text( "Message" ) );
 		Assert.Equal( "Purchased", Text( "PriceText" ) );
-		Assert.False( AdManager.gsAvailablAdFlg );
+		Assert.False( AdManager.gsAvailableAdFlg );
 	}
 
 	// job 9: the agreement in Japanese; its close returns to the shop dialog
