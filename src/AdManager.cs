@@ -174,8 +174,7 @@ public class AdManager : MonoBehaviour
                 AdMobRequestRectangle();
 
                 // BEAD 初期化
-                UnityBeadSDK _pUnityBeadSDK_ = new UnityBeadSDK();
-                _pUnityBeadSDK_.initializeBead480AD( BEAD_ID );
+                new UnityBeadSDK().initializeBead480AD( BEAD_ID );
 
                 // Tapjoy 初期化
                 Tapjoy.OnConnectSuccess += HandleOnConnectSuccess;
@@ -307,9 +306,7 @@ public class AdManager : MonoBehaviour
         {
             if (adMobBannerViewTop == null)
             {
-                string _ADMOB_AD_ID = string.Empty;
-                _ADMOB_AD_ID = ADMOB_AD_TOP_ID;
-                adMobBannerViewTop = new BannerView(_ADMOB_AD_ID, AdSize.Banner, AdPosition.Top);
+                adMobBannerViewTop = new BannerView(ADMOB_AD_TOP_ID, AdSize.Banner, AdPosition.Top);
             }
 
             // 広告リクエストを作成します (広告要求)
@@ -324,9 +321,7 @@ public class AdManager : MonoBehaviour
         {
             if (adMobBannerViewBottom == null)
             {
-                string _ADMOB_AD_ID = string.Empty;
-                _ADMOB_AD_ID = ADMOB_AD_BOTTOM_ID;
-                adMobBannerViewBottom = new BannerView(_ADMOB_AD_ID, AdSize.Banner, AdPosition.Bottom);
+                adMobBannerViewBottom = new BannerView(ADMOB_AD_BOTTOM_ID, AdSize.Banner, AdPosition.Bottom);
             }
 
             // 広告リクエストを作成します (広告要求)
@@ -392,11 +387,10 @@ public class AdManager : MonoBehaviour
     // インタースティシャル広告の新規リクエスト
     void AdMobRequestInterstitial()
     {
-        string _ADMOB_AD_ID = ADMOB_AD_INTERSTITIAL_ID;
         if (adMobInterstitialAd != null)
         { adMobInterstitialAd.Destroy(); }
         // インタースティシャル広告オブジェクトの初期化
-        adMobInterstitialAd = new InterstitialAd(_ADMOB_AD_ID);
+        adMobInterstitialAd = new InterstitialAd(ADMOB_AD_INTERSTITIAL_ID);
         // 広告リクエストを作成します (広告要求)
         AdRequest request = new AdRequest.Builder().Build();
         // LoadAdメソッドを使ってリクエストをロードします
@@ -448,9 +442,7 @@ public class AdManager : MonoBehaviour
     {
         if (adMobRectangleView == null)
         {
-            string _ADMOB_AD_ID = string.Empty;
-            _ADMOB_AD_ID = ADMOB_AD_RECTANGLE_ID;
-            adMobRectangleView = new BannerView(_ADMOB_AD_ID, AdSize.MediumRectangle, AdPosition.Bottom);
+            adMobRectangleView = new BannerView(ADMOB_AD_RECTANGLE_ID, AdSize.MediumRectangle, AdPosition.Bottom);
         }
 
         // 広告リクエストを作成します (広告要求)
@@ -744,7 +736,7 @@ public class AdManager : MonoBehaviour
             DialogManager.Instance.SetLabel("今すぐ評価！", "評価しない", "Close");
         }
 
-        DialogManager.Instance.ShowSelectDialog(strText, new System.Action<bool>((bool result) =>
+        DialogManager.Instance.ShowSelectDialog(strText, (bool result) =>
         {
             // The 3000 points and the flag that stops further prompts are only given when the
             // player picks the rate option. The reward is given when the store page is opened,
@@ -757,6 +749,6 @@ public class AdManager : MonoBehaviour
 
                 GameSaveData.AddEraserPoint(3000);
             }
-        }));
+        });
     }
 }

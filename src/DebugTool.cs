@@ -36,7 +36,7 @@ public class DebugTool : SingletonCustom<DebugTool>
   	    float time = Time.realtimeSinceStartup - mOldTime;
   	    if(time >= INTERVAL)
         {
-  	        mFPS.text = "FPS : " + ((float)mFrame / time).ToString();
+  	        mFPS.text = "FPS : " + (mFrame / time).ToString();
 
             mOldTime = Time.realtimeSinceStartup;
             mFrame   = 0;

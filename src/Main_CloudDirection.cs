@@ -27,7 +27,7 @@ public class Main_CloudDirection : MonoBehaviour
 			CalcManager.mCalcVector3 = mCloudCreateAnchor[0].position;
 			CalcManager.mCalcVector3.x += Random.Range(0.0f, mCloudCreateAnchor[1].position.x - mCloudCreateAnchor[0].position.x);
 			CalcManager.mCalcVector3.y -= Random.Range(0.0f, mCloudCreateAnchor[0].position.y - mCloudCreateAnchor[1].position.y);
-			mCloudList.Add(Instantiate(mCloud[Random.Range(0, mCloud.Length)], CalcManager.mCalcVector3, Quaternion.identity) as tk2dSpriteController);
+			mCloudList.Add(Instantiate(mCloud[Random.Range(0, mCloud.Length)], CalcManager.mCalcVector3, Quaternion.identity));
 			mCloudList[mCloudList.Count - 1].transform.parent = transform;
 			mCloudList[mCloudList.Count - 1].ScaleY *= Random.Range(CLOUD_EXPAND.x, CLOUD_EXPAND.y);
 			mCloudList[mCloudList.Count- 1].ScaleX = mCloudList[mCloudList.Count - 1].ScaleY;
@@ -50,7 +50,7 @@ public class Main_CloudDirection : MonoBehaviour
 			mCloudTime = Random.Range(CLOUD_INTERVAL.x, CLOUD_INTERVAL.y);
 			CalcManager.mCalcVector3 = mCloudCreateAnchor[0].position;
 			CalcManager.mCalcVector3.y -= Random.Range(0.0f, mCloudCreateAnchor[0].position.y - mCloudCreateAnchor[1].position.y);
-			mCloudList.Add(Instantiate(mCloud[Random.Range(0, mCloud.Length)], CalcManager.mCalcVector3, Quaternion.identity) as tk2dSpriteController);
+			mCloudList.Add(Instantiate(mCloud[Random.Range(0, mCloud.Length)], CalcManager.mCalcVector3, Quaternion.identity));
 			mCloudList[mCloudList.Count - 1].transform.parent = transform;
 			mCloudList[mCloudList.Count - 1].ScaleY *= Random.Range(CLOUD_EXPAND.x, CLOUD_EXPAND.y);
 			mCloudList[mCloudList.Count- 1].ScaleX = mCloudList[mCloudList.Count - 1].ScaleY;

@@ -27,7 +27,7 @@ public class Main_StageManager : MonoBehaviour
 	/// </summary>
 	float[]		CREATE_BALLOON_NO = new float[]{ 5.0f , 8.0f , 9.0f  };
 
-	[HeaderAttribute( "風船プレハブ" )]
+	[Header( "風船プレハブ" )]
 	[SerializeField]
 	Main_Balloon		mBalloonPref = null;
 	[SerializeField,Header("生成アンカー")]
@@ -54,7 +54,7 @@ public class Main_StageManager : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        for (int i = 0; i < mBalloonList.Count; i = i + 1)
+        for (int i = 0; i < mBalloonList.Count; i++)
         {
             if (mBalloonList[i].gameObject.layer == 11)
             {
@@ -84,7 +84,7 @@ public class Main_StageManager : MonoBehaviour
     /// </summary>
     public void CreateBalloonGroup()
     {
-        for (int i = 0; i < (int)(BALLOON_NUM[mStageNo]); i = i + 1)
+        for (int i = 0; i < (int)(BALLOON_NUM[mStageNo]); i++)
         {
             // Retries until a spot is free; with no room left this loop never ends.
             do
@@ -96,12 +96,12 @@ public class Main_StageManager : MonoBehaviour
                     mBalloonCreateAnchor.localPosition.y);
             } while (IsBalloonOverlap(CalcManager.mCalcVector3));
             CalcManager.mCalcVector3.z += mBalloonCreateAnchor.localPosition.z;
-            mBalloonList.Add((Main_Balloon) (Instantiate(mBalloonPref, CalcManager.mCalcVector3, Quaternion.identity)));
+            mBalloonList.Add(Instantiate(mBalloonPref, CalcManager.mCalcVector3, Quaternion.identity));
             mBalloonList[mBalloonList.Count - 1].transform.parent = transform;
             mBalloonList[mBalloonList.Count - 1].SetSizeMag(BALLOON_SCALE[mStageNo]);
             // The size comes from the latest balloon and is used by later overlap checks; the
             // first balloon is checked before any size is known.
-            mBalloonSize = (Vector2) mBalloonList[mBalloonList.Count - 1].GetSize();
+            mBalloonSize = mBalloonList[mBalloonList.Count - 1].GetSize();
             mBalloonList[mBalloonList.Count - 1].SetBalloonNo(GetCreateBalloonNo(i));
         }
     }
@@ -132,7 +132,7 @@ public class Main_StageManager : MonoBehaviour
             }
         } while (IsBalloonOverlap(CalcManager.mCalcVector3));
         CalcManager.mCalcVector3.z += mBalloonCreateAnchor.localPosition.z;
-        mBalloonList.Add((Main_Balloon)(Instantiate(mBalloonPref, CalcManager.mCalcVector3, Quaternion.identity)));
+        mBalloonList.Add(Instantiate(mBalloonPref, CalcManager.mCalcVector3, Quaternion.identity));
         mBalloonList[mBalloonList.Count - 1].transform.parent = transform;
         mBalloonList[mBalloonList.Count - 1].SetSizeMag(BALLOON_SCALE[mStageNo]);
         mBalloonList[mBalloonList.Count - 1].SetBalloonNo(_no);
@@ -231,7 +231,7 @@ public class Main_StageManager : MonoBehaviour
     /// </summary>
     bool IsBalloonOverlap(Vector3 _balloonPos)
     {
-        for (int i = 0; i < mBalloonList.Count; i = i + 1)
+        for (int i = 0; i < mBalloonList.Count; i++)
         {
             if (_balloonPos.x >= mBalloonList[i].transform.position.x - mBalloonSize.x * 1.5f)
             {

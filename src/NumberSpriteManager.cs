@@ -108,8 +108,8 @@ public class NumberSpriteManager : MonoBehaviour
 					if( mSprite[i] != null )
 					{
 						mSprite[i].gameObject.SetActive(false);
-						// Divides by the x scale to undo the scale applied last time, so scaling
-						// at line 651 starts from 1 again. Example: a scale of 2 becomes 1.
+						// Divides by the x scale to undo the scale applied last time, so the scaling
+						// below starts from 1 again. Example: a scale of 2 becomes 1.
 						mSprite[i].Scale = mSprite[i].Scale / mSprite[i].Scale.x;
 					}
 				}
@@ -162,7 +162,7 @@ public class NumberSpriteManager : MonoBehaviour
 			{
 				// Instantiate
 				mSpritePref.SetCollectionData( mFont[(int)mFontType] );
-				mSprite[i] = Instantiate( mSpritePref, mCalcVector3, Quaternion.identity ) as tk2dSpriteController;
+				mSprite[i] = Instantiate( mSpritePref, mCalcVector3, Quaternion.identity );
 			}
 			
 			// 親子付け

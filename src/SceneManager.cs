@@ -80,7 +80,7 @@ public class SceneManager : SingletonCustom<SceneManager>
         {
             // Created once, on the first transition to a non-title scene, next to this object
             // under the same parent.
-            mOtherManagerAnchor = (GameObject)Instantiate(mOtherManagerAnchorPref, this.transform.parent.position, Quaternion.identity);
+            mOtherManagerAnchor = Instantiate(mOtherManagerAnchorPref, this.transform.parent.position, Quaternion.identity);
             mOtherManagerAnchor.transform.parent = this.transform.parent;
         }
 
@@ -153,7 +153,7 @@ public class SceneManager : SingletonCustom<SceneManager>
             {
                 mSceneObjectPref[(int)_scene] = (GameObject)Resources.Load(LOAD_SCENE_NAME[(int)_scene]);
             }
-            mSceneObject[(int)_scene] = GameObject.Instantiate(mSceneObjectPref[(int)_scene], this.transform.position, Quaternion.identity) as GameObject;
+            mSceneObject[(int)_scene] = GameObject.Instantiate(mSceneObjectPref[(int)_scene], this.transform.position, Quaternion.identity);
             mSceneObject[(int)_scene].transform.parent = this.transform;
             // The prefab reference is released after instantiating, unless the scene being left is
             // MAIN or RANKING.

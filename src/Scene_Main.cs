@@ -210,7 +210,7 @@ public class Scene_Main : StateBaseClass
 	/// </summary>
 	void StateResult()
 	{
-		mResultManager = Instantiate( mResultManagerPref , mUIAnchor.transform.position + mResultManagerPref.transform.position , Quaternion.identity ) as Main_ResultManager;
+		mResultManager = Instantiate( mResultManagerPref , mUIAnchor.transform.position + mResultManagerPref.transform.position , Quaternion.identity );
 		mResultManager.transform.parent = mUIAnchor;
 
 		if( mBubbleEndFlg )
@@ -244,7 +244,7 @@ public class Scene_Main : StateBaseClass
 		// The pause dialog is made once and reused on later pauses.
 		if( mPauseManager == null )
 		{
-			mPauseManager = Instantiate( mPauseManagerPref , mUIAnchor.transform.position + mPauseManagerPref.transform.position , Quaternion.identity ) as Main_PauseManager;
+			mPauseManager = Instantiate( mPauseManagerPref , mUIAnchor.transform.position + mPauseManagerPref.transform.position , Quaternion.identity );
 			mPauseManager.transform.parent = mUIAnchor;
 		}
 		mPauseManager.ShowPause( ClosePause );

@@ -73,7 +73,7 @@ public class Scene_StaSele : MonoBehaviour
 			// x and down to anchor 1's y.
 			CalcManager.mCalcVector3.x += Random.Range( 0, mCloudCreateAnchor[1].position.x - mCloudCreateAnchor[0].position.x );
 			CalcManager.mCalcVector3.y -= Random.Range( 0, mCloudCreateAnchor[0].position.y - mCloudCreateAnchor[1].position.y );
-			mCloudList.Add( Instantiate( mCloud[Random.Range( 0, mCloud.Length )], CalcManager.mCalcVector3, Quaternion.identity ) as tk2dSpriteController );
+			mCloudList.Add( Instantiate( mCloud[Random.Range( 0, mCloud.Length )], CalcManager.mCalcVector3, Quaternion.identity ) );
 			mCloudList[mCloudList.Count - 1].transform.parent = transform;
 			// X takes Y's scaled value, so clouds scale uniformly. For example, ScaleY 1 and a
 			// factor of 0.6 give 0.6 on both axes.
@@ -135,7 +135,7 @@ public class Scene_StaSele : MonoBehaviour
 			// Later clouds always start at anchor 0's x, at a random height between the two
 			// anchors.
 			CalcManager.mCalcVector3.y -= Random.Range( 0, mCloudCreateAnchor[0].position.y - mCloudCreateAnchor[1].position.y );
-			mCloudList.Add( Instantiate( mCloud[Random.Range( 0, mCloud.Length )], CalcManager.mCalcVector3, Quaternion.identity ) as tk2dSpriteController );
+			mCloudList.Add( Instantiate( mCloud[Random.Range( 0, mCloud.Length )], CalcManager.mCalcVector3, Quaternion.identity ) );
 			mCloudList[mCloudList.Count - 1].transform.parent = transform;
 			mCloudList[mCloudList.Count - 1].ScaleX = mCloudList[mCloudList.Count - 1].ScaleY = mCloudList[mCloudList.Count - 1].ScaleY * Random.Range( CLOUD_EXPAND.x, CLOUD_EXPAND.y );																			//ランダムに拡大縮小
 			if( mCloudList[mCloudList.Count - 1].ScaleX < 1 ) mCloudList[mCloudList.Count - 1].ColorA = 1f - ( 1f - mCloudList[mCloudList.Count - 1].ScaleX ) * 0.5f;		//若干透過

@@ -124,10 +124,7 @@ public class ShopNonAdDialog : MonoBehaviour
         // A purchase starts only while ads are still on; the button sound plays either way.
         if (AdManager.gsAvailableAdFlg)
         {
-            System.Action cbSuccess = new System.Action(BuySuccess);
-            System.Action cbFailure = new System.Action(BuyFailure);
-
-            SatIABManager.Instance.PurchaseProduct(mProductId, cbSuccess, cbFailure);
+            SatIABManager.Instance.PurchaseProduct(mProductId, BuySuccess, BuyFailure);
         }
 
         SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f);
@@ -153,7 +150,7 @@ public class ShopNonAdDialog : MonoBehaviour
 
     private void Restore()
     {
-        System.Action<List<SatIABManager.ProductData>> success = new System.Action<List<SatIABManager.ProductData>>(
+        System.Action<List<SatIABManager.ProductData>> success =
             (List<SatIABManager.ProductData> list) =>
             {
                 for (int i = 0; i < list.Count; i++)
@@ -174,15 +171,13 @@ public class ShopNonAdDialog : MonoBehaviour
                 // error.
                 SingletonCustom<Tk2dDialogManager>.Instance.OpenDialog(TextData.GetDialogText(TextData.DIALOG_TEXT_TYPE.FAILURE_RESTORE), null);
                 Debug.Log("リストア対象なし");
-            }
-        );
-        System.Action failure = new System.Action(
+            };
+        System.Action failure =
             () =>
             {
                 SingletonCustom<Tk2dDialogManager>.Instance.OpenDialog(TextData.GetDialogText(TextData.DIALOG_TEXT_TYPE.FAILURE_RESTORE), null);
                 Debug.Log("リストア失敗");
-            }
-        );
+            };
 
         SatIABManager.Instance.Restore(success, failure);
     }
@@ -211,7 +206,7 @@ public class ShopNonAdDialog : MonoBehaviour
         // This dialog hides while the terms show; IsShow still counts the terms dialog, so
         // ShopManager keeps the background up.
         gameObject.SetActive(false);
-        mTermsOfUseDialog.Open(new System.Action(ClickClose));
+        mTermsOfUseDialog.Open(ClickClose);
         mShopType = SHOP_TYPE.TERMS_OF_USE;
         SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f);
     }

@@ -18,7 +18,7 @@ public class tk2dButtonController : tk2dSpriteController
 		get {
 			// Looked up on first use and cached afterwards.
 			if( mButton == null ){
-				mButton=((Transform)transform).GetComponent<tk2dButton>();
+				mButton=transform.GetComponent<tk2dButton>();
 			}
 			return mButton;
 		}
