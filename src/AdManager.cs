@@ -635,13 +635,13 @@ public class AdManager : MonoBehaviour
         // While MOVIE_AD_FLG is 1, video ads stay blocked until 60 seconds have passed since
         // MOVIE_AD_SAVE_TIME, which is stored as the string form of DateTime.ToBinary. The first
         // check after that clears the flag and returns true.
-        if (PlayerPrefs.GetInt("MOVIE_AD_FLG") == 1)
+        if (PlayerPrefs.GetInt(Define.MOVIE_AD_FLG) == 1)
         {
             
-            DateTime _MovieAdsSaveTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString("MOVIE_AD_SAVE_TIME")));
-            if ((System.DateTime.Now - _MovieAdsSaveTime).TotalSeconds >= 60.0f)
+            DateTime _MovieAdsSaveTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(Define.MOVIE_AD_SAVE_TIME)));
+            if ((System.DateTime.Now - _MovieAdsSaveTime).TotalSeconds >= Define.MOVIE_TIME_SPAN)
             {
-                PlayerPrefs.SetInt("MOVIE_AD_FLG", 0);
+                PlayerPrefs.SetInt(Define.MOVIE_AD_FLG, 0);
                 PlayerPrefs.Save();
                 return true;
             }
@@ -694,16 +694,17 @@ public class AdManager : MonoBehaviour
 
     public void ShowReviewDialog()
     {
-        // "SAVE_REVIEW_FLG" + 8 joins into the key "SAVE_REVIEW_FLG8", and the count key works the
-        // same way. Once the player has pressed the rate button, counting stops for good.
-        if (PlayerPrefs.GetInt("SAVE_REVIEW_FLG" + 8) == 0)
+        // SAVE_REVIEW_FLG + REVIEW_VERSION_NO (8) joins into the key "SAVE_REVIEW_FLG8", and the
+        // count key works the same way. Once the player has pressed the rate button, counting stops
+        // for good.
+        if (PlayerPrefs.GetInt(Define.SAVE_REVIEW_FLG + Define.REVIEW_VERSION_NO) == 0)
         {
             //チャレンジカウント
-            PlayerPrefs.SetInt("SAVE_CHALLENGE_REVIEW_COUNT" + 8, (PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT" + 8) + 1));
+            PlayerPrefs.SetInt(Define.SAVE_CHALLENGE_REVIEW_COUNT + Define.REVIEW_VERSION_NO, (PlayerPrefs.GetInt(Define.SAVE_CHALLENGE_REVIEW_COUNT + Define.REVIEW_VERSION_NO) + 1));
             PlayerPrefs.Save();
 
             //3回目と10の倍数でレビュー表示
-            if (PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT" + 8) == 3 || PlayerPrefs.GetInt("SAVE_CHALLENGE_REVIEW_COUNT" + 8) % 10 == 0)
+            if (PlayerPrefs.GetInt(Define.SAVE_CHALLENGE_REVIEW_COUNT + Define.REVIEW_VERSION_NO) == 3 || PlayerPrefs.GetInt(Define.SAVE_CHALLENGE_REVIEW_COUNT + Define.REVIEW_VERSION_NO) % 10 == 0)
             {
                 ShowReview();
             }
@@ -744,7 +745,7 @@ public class AdManager : MonoBehaviour
             if (result == true)
             {
                 Application.OpenURL("market://details?id=jp.co.dravito.lormerio.droperaser");
-                PlayerPrefs.SetInt("SAVE_REVIEW_FLG" + 8, 1);
+                PlayerPrefs.SetInt(Define.SAVE_REVIEW_FLG + Define.REVIEW_VERSION_NO, 1);
                 PlayerPrefs.Save();
 
                 GameSaveData.AddEraserPoint(3000);

@@ -124,7 +124,7 @@ public class Main_AttractionManager : MonoBehaviour
 	//-------------------------------------------------------	ジェットコースター
 	private void StateRollerCoasterInit()
 	{
-		mAttraction[0].SetActive(true);
+		mAttraction[(int)ATTRACTION_TYPE.ROLLER_COASTER].SetActive(true);
 
 		mTrainAnchorNo = new int[mRollerCoasterTrain.Length];
 		for (int i = 0; i < mTrainAnchorNo.Length; i++) {
@@ -198,7 +198,7 @@ public class Main_AttractionManager : MonoBehaviour
 	//-------------------------------------------------------	メリーゴーランド
 	private void StateMerryGoRoundInit()
 	{
-		mAttraction[1].SetActive(true);
+		mAttraction[(int)ATTRACTION_TYPE.MERRY_GO_ROUND].SetActive(true);
 		//全部のアトラクションのときはメリーゴーランドを少し小さく
 		if (mAttractionType == ATTRACTION_TYPE.ALL) {
 			mMerryGoRound.transform.localScale *= SMALL_MAG;
@@ -233,16 +233,16 @@ public class Main_AttractionManager : MonoBehaviour
 	//-------------------------------------------------------	観覧車
 	private void StateFerrisWheelInit()
 	{
-		mAttraction[2].SetActive(true);
+		mAttraction[(int)ATTRACTION_TYPE.FERRIS_WHEEL].SetActive(true);
 		//全部のアトラクションのときは観覧車を右に
 		if (mAttractionType == ATTRACTION_TYPE.ALL) {
 			CalcManager.mCalcVector3 = CalcManager.mVector3Zero;
 			CalcManager.mCalcVector3.x = 200.0f;
-			mAttraction[2].transform.position += CalcManager.mCalcVector3;
+			mAttraction[(int)ATTRACTION_TYPE.FERRIS_WHEEL].transform.position += CalcManager.mCalcVector3;
 
-			CalcManager.mCalcVector3 = mAttraction[2].transform.localPosition;
+			CalcManager.mCalcVector3 = mAttraction[(int)ATTRACTION_TYPE.FERRIS_WHEEL].transform.localPosition;
 			CalcManager.mCalcVector3.y = 0.0f;
-			mAttraction[2].transform.localPosition = CalcManager.mCalcVector3;
+			mAttraction[(int)ATTRACTION_TYPE.FERRIS_WHEEL].transform.localPosition = CalcManager.mCalcVector3;
 		}
 	}
 	private void StateFerrisWheel()

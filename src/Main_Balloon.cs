@@ -105,7 +105,7 @@ public class Main_Balloon : MonoBehaviour
 
 	void OnTriggerEnter(Collider _col)
 	{
-		if (_col.tag == "Balloon") {
+		if (_col.tag == Define.TAG_BALLOON) {
 			CalcManager.mCalcVector3 = mRigidbody.velocity;
 			if (Mathf.Abs(_col.transform.position.x - transform.position.x) >= GetSize().x * 0.9f) {
 				CalcManager.mCalcVector3.x *= -1;
@@ -114,11 +114,11 @@ public class Main_Balloon : MonoBehaviour
 				CalcManager.mCalcVector3.y *= -1;
 			}
 			mRigidbody.velocity = CalcManager.mCalcVector3;
-		} else if ((_col.tag == "WallTop") || (_col.tag == "WallBottom")) {
+		} else if ((_col.tag == Define.TAG_WALL_TOP) || (_col.tag == Define.TAG_WALL_BOTTOM)) {
 			CalcManager.mCalcVector3 = mRigidbody.velocity;
 			CalcManager.mCalcVector3.y *= -1;
 			mRigidbody.velocity = CalcManager.mCalcVector3;
-		} else if ((_col.tag == "WallLeft") || (_col.tag == "WallRight")) {
+		} else if ((_col.tag == Define.TAG_WALL_LEFT) || (_col.tag == Define.TAG_WALL_RIGHT)) {
 			CalcManager.mCalcVector3 = mRigidbody.velocity;
 			CalcManager.mCalcVector3.x *= -1;
 			mRigidbody.velocity = CalcManager.mCalcVector3;

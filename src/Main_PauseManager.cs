@@ -65,11 +65,11 @@ public class Main_PauseManager : MonoBehaviour
 		else
 		{
 			mSoundButton.TextureName = "btn_sound_on";
-			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.MAIN, true, 0.0f, 0.5f, 1.0f);
+			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.MAIN, true, 0.0f, Define.BGM_VOLUME, 1.0f);
 
 		}
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 
     }
 
@@ -88,7 +88,7 @@ public class Main_PauseManager : MonoBehaviour
 
 
 
-        SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+        SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 		StateBaseClass.SetPauseFlg( StateBaseClass.PAUSE_LEVEL.NONE  );
 		mDialogObj.SetActive(false);
 		// Throws if ShowPause was never called, since the callback is only set there.
@@ -103,7 +103,7 @@ public class Main_PauseManager : MonoBehaviour
         }
 
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.STAGE_SELECT, LoadingManager.FADE_TYPE.OUT, false);
     }
 
@@ -114,7 +114,7 @@ public class Main_PauseManager : MonoBehaviour
              return ;
          }
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.MAIN, LoadingManager.FADE_TYPE.OUT, false);
     }
 	public bool IsShow()

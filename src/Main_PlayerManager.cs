@@ -65,7 +65,7 @@ public class Main_PlayerManager : MonoBehaviour
 					}
 				}
 
-				SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.TOUCH, false, 0.0f, 0.5f, 1.0f);
+				SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.TOUCH, false, 0.0f, Define.SE_VOLUME_TOUCH, 1.0f);
 			}
 		}
 	}

@@ -89,7 +89,7 @@ public class Main_ResultManager : MonoBehaviour
             mTotalScoreNumTex.SetNumber( mTotalScore.ToString() , NUMBER_SIZE2 , NumberSpriteManager.FONT_TYPE.MAX );
 
             // Loads 99 stored ranking slots for the current stage.
-            for( int i = 0 ; i < 99 ; i++ )
+            for( int i = 0 ; i < Define.MY_RANKING_NUM ; i++ )
             {
 				mMyRank.Add( GameSaveData.LoadScoreData( Main_StageManager.GetStageNo() , i ) ) ;
                 mMyRankDate.Add( GameSaveData.LoadScoreDate( Main_StageManager.GetStageNo() , i ) );
@@ -108,7 +108,7 @@ public class Main_ResultManager : MonoBehaviour
 
             // Finds the first slot the total beats; with a descending list this is the insertion
             // point, and -1 means it ranks nowhere.
-            for( int i = 0 ; i < 99 ; i++ )
+            for( int i = 0 ; i < Define.MY_RANKING_NUM ; i++ )
             {
                 if( mTotalScore > mMyRank[i] )
 
@@ -159,7 +159,7 @@ public class Main_ResultManager : MonoBehaviour
         	AdManager.Instance.ShowShare("Balloon Hit" , "[Balloon Hit]"+ System.Environment.NewLine + System.Environment.NewLine + "風船割りに挑戦です！" + System.Environment.NewLine + System.Environment.NewLine + "アプリURL : https://play.google.com/store/apps/details?id=com.example.balloonhit");
 		}
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
     }
     public void ClickSteSeleButton()
     {
@@ -169,7 +169,7 @@ public class Main_ResultManager : MonoBehaviour
         }
 
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.STAGE_SELECT, LoadingManager.FADE_TYPE.OUT, false);
 
@@ -183,7 +183,7 @@ public class Main_ResultManager : MonoBehaviour
         }
 
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.RANKING, LoadingManager.FADE_TYPE.OUT, false);
     }
@@ -195,7 +195,7 @@ public class Main_ResultManager : MonoBehaviour
              return ;
          }
 
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.MAIN, LoadingManager.FADE_TYPE.OUT, false);
     }
 }

@@ -56,7 +56,7 @@ public class Main_StageManager : MonoBehaviour
     {
         for (int i = 0; i < mBalloonList.Count; i++)
         {
-            if (mBalloonList[i].gameObject.layer == 11)
+            if (mBalloonList[i].gameObject.layer == Define.LAYER_BALLOON_STEALTH)
             {
                 if (mBalloonList[i].transform.localPosition.x >
                     -mBalloonCreateAnchor.localPosition.x + mBalloonSize.x * 0.5f)
@@ -70,7 +70,7 @@ public class Main_StageManager : MonoBehaviour
                             if (mBalloonList[i].transform.localPosition.y <
                                 mBalloonCreateAnchor.localPosition.y - mBalloonSize.y * 0.5f)
                             {
-                                mBalloonList[i].gameObject.layer = 8;
+                                mBalloonList[i].gameObject.layer = Define.LAYER_BALLOON;
                             }
                         }
                     }
@@ -137,7 +137,7 @@ public class Main_StageManager : MonoBehaviour
         mBalloonList[mBalloonList.Count - 1].SetSizeMag(BALLOON_SCALE[mStageNo]);
         mBalloonList[mBalloonList.Count - 1].SetBalloonNo(_no);
         mBalloonList[mBalloonList.Count - 1].SetCenterAnchor(transform);
-        mBalloonList[mBalloonList.Count - 1].gameObject.layer = 11;
+        mBalloonList[mBalloonList.Count - 1].gameObject.layer = Define.LAYER_BALLOON_STEALTH;
         mBalloonList[mBalloonList.Count - 1].MoveStart();
     }
 

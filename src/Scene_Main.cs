@@ -140,7 +140,7 @@ public class Scene_Main : StateBaseClass
 
 		if( mStateTime >= START_DIRECTION_TIME )
 		{
-			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.MAIN, true, 0.4f, 0.5f, 1.0f);
+			SingletonCustom<AudioManager>.Instance.BgmPlay(AudioManager.BGM_INDEX.MAIN, true, 0.4f, Define.BGM_VOLUME, 1.0f);
 
 			mStartText.ColorA = 0.0f;
 			SetState( StateGameEndCheckInit , StateGameEndCheck );
@@ -267,7 +267,7 @@ public class Scene_Main : StateBaseClass
         public void ClickScreenShotButton()
         {
 			StateBaseClass.SetPauseFlg( StateBaseClass.PAUSE_LEVEL.GAME );
-			SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, 0.5f, 1.0f);
+			SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_OK, true, 0.0f, Define.SE_VOLUME_OK, 1.0f);
             StartCoroutine(ScreenShot());
         }
 

@@ -100,7 +100,7 @@ public class Scene_StaSele : MonoBehaviour
 		if( !SingletonCustom<AudioManager>.Instance.IsBgmPlaying( AudioManager.BGM_INDEX.TITLE ) )
 		{
 			SingletonCustom<AudioManager>.Instance.BgmStop( AudioManager.BGM_INDEX.MAX_NUM );
-			SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, 0.5f, 1f );
+			SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, Define.BGM_VOLUME, 1f );
 
 		}
 	}
@@ -208,7 +208,7 @@ public class Scene_StaSele : MonoBehaviour
 		// stage.
 		if( SingletonCustom<SceneManager>.Instance.GetFadeFlg() || mScrollManager.IsMove() ) return;
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.MAIN, LoadingManager.FADE_TYPE.OUT );
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 
 		// The saved number is the button's index in mStageButton.
 		Main_StageManager.SaveStageNo( _no );
@@ -218,7 +218,7 @@ public class Scene_StaSele : MonoBehaviour
 	{
 		if( SingletonCustom<SceneManager>.Instance.GetFadeFlg() || mScrollManager.IsMove() ) return;
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.RANKING, LoadingManager.FADE_TYPE.OUT );
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 
 		// Ranking saves the index from mRankingButton through the same stage-number call.
 		Main_StageManager.SaveStageNo( _no );

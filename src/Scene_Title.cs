@@ -90,7 +90,7 @@ public class Scene_Title : MonoBehaviour
 			if( !SingletonCustom<AudioManager>.Instance.IsBgmPlaying( AudioManager.BGM_INDEX.TITLE ) )
 			{
 				SingletonCustom<AudioManager>.Instance.BgmStop( AudioManager.BGM_INDEX.MAX_NUM );
-				SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, 0.5f, 1f );
+				SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, Define.BGM_VOLUME, 1f );
 
 			}
 		}
@@ -183,9 +183,9 @@ public class Scene_Title : MonoBehaviour
 		{
 			for( int i = 0; i < mSoundButton.Length; i++ ) mSoundButton[i].TextureName = "btn_sound_on";
 			// Turning sound back on always restarts the title BGM from the start.
-			SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, 0.5f, 1f );
+			SingletonCustom<AudioManager>.Instance.BgmPlay( AudioManager.BGM_INDEX.TITLE, true, 0f, Define.BGM_VOLUME, 1f );
 		}
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 	}
 
 	public void ClickStartButton()
@@ -195,7 +195,7 @@ public class Scene_Title : MonoBehaviour
 		SingletonCustom<SceneManager>.Instance.NextScene( SceneManager.SCENE_TYPE.STAGE_SELECT, LoadingManager.FADE_TYPE.OUT );
 
 		Debug.Log( "Start" );
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 	}
 
 	public void ClickVibrateButton()
@@ -208,7 +208,7 @@ public class Scene_Title : MonoBehaviour
 
 		Application.OpenURL( "https://play.google.com/store/apps/dev?id=0000000000000000000" );
 
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 	}
 
 	public void ClickShareButton()
@@ -217,7 +217,7 @@ public class Scene_Title : MonoBehaviour
 		Debug.Log( "ショップ表示" );
 		// Opens the shop dialog on its NON_AD page.
 		mShopManager.OpenDialog( ShopManager.SHOP_TYPE.NON_AD );
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.BUTTON_OK, true, 0f, Define.SE_VOLUME_OK, 1f );
 	}
 
 	public void ClickGooglePlusButton()
@@ -234,7 +234,7 @@ public class Scene_Title : MonoBehaviour
 	public void ClickGunButton()
 	{
 		if( SingletonCustom<SceneManager>.Instance.GetFadeFlg() ) return;
-		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.TOUCH, false, 0f, 0.5f, 1f );
+		SingletonCustom<AudioManager>.Instance.SePlay( AudioManager.SE_INDEX.TOUCH, false, 0f, Define.SE_VOLUME_TOUCH, 1f );
 	}
 
 	/// <summary>
