@@ -638,8 +638,8 @@ public class AdManager : MonoBehaviour
         if (PlayerPrefs.GetInt(Define.MOVIE_AD_FLG) == 1)
         {
             
-            DateTime _MovieAdsSaveTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(Define.MOVIE_AD_SAVE_TIME)));
-            if ((System.DateTime.Now - _MovieAdsSaveTime).TotalSeconds >= Define.MOVIE_TIME_SPAN)
+            DateTime movieAdsSaveTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(Define.MOVIE_AD_SAVE_TIME)));
+            if ((System.DateTime.Now - movieAdsSaveTime).TotalSeconds >= Define.MOVIE_TIME_SPAN)
             {
                 PlayerPrefs.SetInt(Define.MOVIE_AD_FLG, 0);
                 PlayerPrefs.Save();

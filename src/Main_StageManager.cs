@@ -188,15 +188,15 @@ public class Main_StageManager : MonoBehaviour
 	{
 		mBalloonList[_no].TouchBalloon();
 
-		int BalloonNo = mBalloonList[_no].GetBalloonNo();
+		int balloonNo = mBalloonList[_no].GetBalloonNo();
 
-		if( BalloonNo != (int)BALLOON_TYPE.BLUE )
+		if( balloonNo != (int)BALLOON_TYPE.BLUE )
 		{
 			CreateBalloon( mBalloonList[_no].GetBalloonNo() );
 		}
 		mBalloonList.RemoveAt(_no);
 
-		return BalloonNo ;
+		return balloonNo ;
 	}
 
 	public void GameEnd()

@@ -407,24 +407,24 @@ public class PuckStatusManager : MonoBehaviour {
 	/// PlayerPrefs and returns 0, as does a seat with nothing saved.
 	/// </summary>
 	public static int GetMultiUseEraserNo(int _playerNo){
-		int _type = 0;
+		int type = 0;
 		
 		switch(_playerNo){
 		case 0:
-			_type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER1, 0);
+			type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER1, 0);
 			break;
 		case 1:
-			_type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER2, 0);
+			type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER2, 0);
 			break;
 		case 2:
-			_type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER3, 0);
+			type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER3, 0);
 			break;
 		case 3:
-			_type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER4, 0);
+			type = PlayerPrefs.GetInt(ERASER_TYPE_PLAYER4, 0);
 			break;
 		}
 		
-		return _type;
+		return type;
 	}
 	
 	/// <summary>
